@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Once SetController has run, a rope hit pushes the balloon top sideways.
+/// </summary>
+public class BallonRopeController : MonoBehaviour {
+    BallonController controller;
+    bool isActive = false;
+    Vector3 distanceFromObjects;
+    
+	// Use this for initialization
+	void Start () {
+        distanceFromObjects = new Vector3();
+	}
+    public void SetController(BallonController t){
+        controller = t;
+        isActive = true;
+    }
+	// Update is called once per frame
+	void Update () {
+        
+	}
+    void OnCollisionEnter(Collision co)
+    {
+        if (isActive)
+        {
+            // contacts[0] assumes the collision reports at least one contact point.
+            ContactPoint firstContactPoint = co.contacts[0];
+            Vector3 diffAA = (transform.position - co.transform.position);
+            Vector3 diffAAA;
+            diffAAA = new Vector3();
+            diffAAA = (diffAA.normalized * 2) + transform.position;
+            
+            Vector3 forceX;
+            forceX = new Vector3();
+            if (firstContactPoint.point.x > transform.position.x)
+            {
+                // The vector passed to AddForce holds world coordinates of the balloon top, so its
+                // size grows with the balloon's position, not just the contact side.
+                forceX = new Vector3(firstContactPoint.point.x - 0.3f, controller.BallonTop.transform.position.y, controller.BallonTop.transform.position.z);
+            }
+            else
+            {
+                forceX = new Vector3(firstContactPoint.point.x + 0.3f, controller.BallonTop.transform.position.y, controller.BallonTop.transform.position.z);
+            }
+            
+            
+            controller.BallonTop.rigidbody.AddForce(forceX, ForceMode.VelocityChange);
+        }
+    }
+    void OnTriggerEnter(Collider co)
+    {
+    }
+}

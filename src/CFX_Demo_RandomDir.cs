@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CFX_Demo_RandomDir : MonoBehaviour {
+
+	public Vector3 min = new Vector3(0, 0, 0);   // Minimum euler
+	public Vector3 max = new Vector3(0, 360, 0); // Maximum euler
+
+
+
+	//========================================================
+
+
+
+	void Awake() {
+		// Each axis is drawn independently between min and max. The defaults spin only around Y.
+		transform.eulerAngles = new Vector3(Random.Range(min.x, max.x), Random.Range(min.y, max.y), Random.Range(min.z, max.z));
+	}
+
+} // CFX_Demo_RandomDir

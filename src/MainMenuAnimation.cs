@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class MainMenuAnimation : MonoBehaviour {
+	 Vector3 windPosition = new Vector3();
+	public MainMenuBallon balon;
+	public GameObject targetButton ;
+	/// <summary>
+	/// Random.Range with int arguments excludes its upper bound, so the last entry of each list is
+	/// never picked.
+	/// </summary>
+	List< float> ballonAttackForces = new List<float>(new float[]{3.2f,2.4f,4.6f,4.9f,5.8f,6.6f,2.0f});
+	List< float> buttonAttackForces = new List<float>(new float[]{1.2f,1.4f,2.6f,3.9f,1.8f,0.6f,1.0f});
+	List< float> attackTimes = new List<float>(new float[]{1.0f,1.4f});
+
+	public bool pokeStatus;
+	MenuRandomPointsController randomController;
+	
+    public void ballonIsCame() {
+
+        balon.borders.SetActiveRecursively(true);
+			windPosition = targetButton.transform.position;
+	
+		windPosition.z = transform.position.z;
+			Vector3 t = Vector3.Normalize(windPosition - transform.position);
+			float ff = -6000f;
+		// Multiplying the one-off impulse by Time.deltaTime makes its size depend on the frame
+		// rate. The negative factor pushes away from the button.
+		transform.rigidbody.AddForce(t*ff* Time.deltaTime);
+			poke();
+    }
+	void Update() {
+		
+	}
+	void poke() {
+		if(pokeStatus){
+			transform.rigidbody.AddForce(Vector3.Normalize(new Vector3(targetButton.transform.position.x, targetButton.transform.position.y,transform.position.z) - transform.position) * ballonAttackForces[Random.Range(0,ballonAttackForces.Count-1)] , ForceMode.Acceleration);
+			
+		} 
+			// Reschedules itself even while pokeStatus is false, so the loop keeps running once
+			// started. With the exclusive upper bound, the delay is always 1.0.
+			Invoke("poke",attackTimes[Random.Range(0,attackTimes.Count-1)]);
+	}
+
+	void OnCollisionEnter (Collision c){
+		if(c.transform.name == "PButton"){
+			
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class MenuRandomPointsController : MonoBehaviour {
+	public GameObject ballonTop;
+	public GameObject targetButton;
+	public MainMenuBallon balon;
+	List<GameObject> clients = new List<GameObject>();
+	List<float> attackForce = new List<float>(new float[]{0.4f,2.4f,3.4f,4f,4f});
+
+	public bool isGoing;
+	
+	Vector3 ballonTargetPos = new Vector3();
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Each frame moves 2*deltaTime of the remaining distance, so the balloon slows as it nears
+		// the target and never quite lands on it.
+		if(isGoing)
+		ballonTop.transform.position = Vector3.Lerp(ballonTop.transform.position,ballonTargetPos,2*Time.deltaTime);
+	}
+	
+	public void addClient (GameObject g) {
+		clients.Add(g);	
+	}
+	public void getNewMision (GameObject g) {
+		
+		// Random.Range(0,1) always yields 0, and the next line forces 1, so the attack case never
+		// runs.
+		int rand = Random.Range(0,1);
+		rand = 1;
+		switch(rand) {
+		case 0:
+			print ("attack");
+			ballonTop.rigidbody.AddForce(Vector3.Normalize(new Vector3(targetButton.transform.position.x, targetButton.transform.position.y, ballonTop.transform.position.z))*3, ForceMode.Acceleration);
+		break;
+		case 1:
+			print ("go");
+			// The exclusive upper bound means the last registered client is never chosen. With a
+			// single client, the count minus one is 0 and it throws.
+			goo(clients[Random.Range(0,clients.Count-1)].transform.gameObject);
+		break;
+		};
+	}
+	public void goo (GameObject g) {
+		print ("go:"+g.transform.name);
+		isGoing = true;
+		ballonTargetPos = g.transform.position;
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds a level index, the best star count saved for it, and whether it is unlocked.
+/// </summary>
+public class VO_LevelObject{
+	public int levelId;
+	public int activeStar;
+	public bool unlocked;
+	
+	public VO_LevelObject(int a, int b, bool c){
+		levelId = a;
+		activeStar = b;
+		unlocked = c;
+	}
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds a theme index and whether that theme is unlocked in the save.
+/// </summary>
+public class VO_ThemeObject {
+	public int themeId;
+	public bool unlocked;
+	
+	
+	public VO_ThemeObject(int a, bool b) {
+		themeId = a;
+		unlocked = b;
+	}
+}

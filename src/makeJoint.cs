@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class makeJoint : MonoBehaviour {
+
+	/// <summary>
+	/// Public, so Unity serializes it and it can be assigned in the Inspector.
+	/// </summary>
+	public GameObject obje;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
