@@ -8,7 +8,7 @@ public class Arge : MonoBehaviour
 		// Initialises the manager first, then logs the star totals of the first two themes.
 		ThemeLevelManager.init(true);
 		
-		Debug.Log(ThemeLevelManager.GetTotalStarsFromTheme(0).ToString());
 		Debug.Log(ThemeLevelManager.GetTotalStarsFromTheme(1).ToString());
+		Debug.Log(ThemeLevelManager.GetTotalStarsFromTheme(2).ToString());
     }
 }

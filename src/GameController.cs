@@ -1393,5 +1393,8 @@ public class GameController : MonoBehaviour
     }
     void ReactivateBallonPointsSpriteAnimation()
     {
+        // Only a respawn resets the pads; on the level's first start they set themselves up.
+        if (levelFailed || gameIsSuccess || gamePaused)
+            BroadcastAll("ReactivateSpriteAnimation", string.Empty);
     }
 }

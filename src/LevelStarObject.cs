@@ -102,7 +102,7 @@ public class LevelStarObject : MonoBehaviour
 
     public void cleanStar()
     {
-
+        transform.parent.gameObject.SetActiveRecursively(false);
     }
 
     public void starsLerpReset()

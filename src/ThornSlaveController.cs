@@ -45,7 +45,7 @@ public class ThornSlaveController : MonoBehaviour {
 		destination=_dest;
 		waittime=_wait;
 		
-		if(action==Constants.thornActionType.wait){
+		if(action==Constants.thornActionType.WaitAndMove){
 			Invoke("_isActive",waittime);
 		}
 		else

@@ -1,0 +1,3 @@
+// The objectType field of MeshToJelly; no member is read.
+public enum EObjectType {
+}
