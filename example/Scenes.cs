@@ -227,7 +227,6 @@ public static class Scenes
 			topRopes[i] = Obj("top_rope_" + i, top).transform;
 			bottomRopes[i] = Obj("bottom_rope_" + i, bottom).transform;
 			lines[i] = Obj("rope_line_" + i, ballon).AddComponent<LineRenderer>();
-			lines[i].SetVertexCount(2);
 		}
 		var topController = top.AddComponent<BallonTopController>();
 		topController.eye = Obj("baloon_eye", top);

@@ -40,9 +40,6 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 center, size;
-		public Vector3 extents { get { return size * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
 	}
 
 	public class Collider : Component

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public class Texture : Object { }
 	public class Material : Object
 	{
-		public Shader shader;
+		Shader shader;
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset, mainTextureScale = new Vector2(1, 1);
@@ -35,14 +35,8 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer
 	{
-		public readonly List<Vector3> positions = new List<Vector3>();
-		public void SetVertexCount(int count)
-		{
-			while (positions.Count < count) positions.Add(Vector3.zero);
-			if (positions.Count > count) positions.RemoveRange(count, positions.Count - count);
-		}
+		public Vector3[] positions = new Vector3[2];
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public void SetWidth(float start, float end) { }
 	}
 
 	public class Mesh : Object
