@@ -86,6 +86,11 @@ namespace UnityEngine
 		/// <summary>Forgets every object, prefab, invoke and coroutine and resets time: a fresh player.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in scene)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			scene.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
 			pendingLoad = null;
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
