@@ -86,6 +86,12 @@ namespace UnityEngine
 		/// <summary>Forgets every object, prefab, invoke and coroutine and resets time: a fresh player.</summary>
 		public static void Reset()
 		{
+			// The forgotten objects count as destroyed, as they would be for a fresh player.
+			foreach (GameObject g in scene)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			scene.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
 			pendingLoad = null;
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;

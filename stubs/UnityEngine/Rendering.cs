@@ -35,7 +35,8 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer
 	{
-		public readonly List<Vector3> positions = new List<Vector3>();
+		// Two positions by default, as in Unity.
+		public readonly List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.forward };
 		public void SetVertexCount(int count)
 		{
 			while (positions.Count < count) positions.Add(Vector3.zero);
