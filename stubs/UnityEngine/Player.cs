@@ -86,6 +86,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, prefab, invoke and coroutine and resets time: a fresh player.</summary>
 		public static void Reset()
 		{
+			// The forgotten objects count as destroyed, as they would be for a fresh player.
 			foreach (GameObject g in scene)
 			{
 				g.destroyed = true;

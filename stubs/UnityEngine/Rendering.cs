@@ -35,7 +35,7 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[2];
+		public Vector3[] positions = new Vector3[2]; // two positions by default, as in Unity
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 	}
 
