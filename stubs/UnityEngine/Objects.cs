@@ -14,7 +14,7 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+	public class RequireComponent : Attribute { public Type m_Type0; public RequireComponent(Type t) { m_Type0 = t; } }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 
 	public class Object
@@ -104,6 +104,9 @@ namespace UnityEngine
 		public Component AddComponent(string className) { return AddComponent(Player.FindType(className)); }
 		public Component AddComponent(Type type)
 		{
+			// As in Unity, the components a class requires are added first when missing.
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);

@@ -86,6 +86,9 @@ namespace UnityEngine
 		/// <summary>Forgets every object, prefab, invoke and coroutine and resets time: a fresh player.</summary>
 		public static void Reset()
 		{
+			// Objects of the old player are gone: references kept to them (a library's hidden
+			// object, say) test false, as destroyed objects do.
+			foreach (GameObject g in scene) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			scene.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
 			pendingLoad = null;
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
@@ -141,12 +144,15 @@ namespace UnityEngine
 			if (b.enabled) Wake(b); else Sleep(b);
 		}
 
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		internal static Type FindType(string className)
 		{
+			Type found;
+			if (types.TryGetValue(className, out found)) return found;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type t = a.GetTypes().FirstOrDefault(x => x.Name == className && typeof(Component).IsAssignableFrom(x));
-				if (t != null) return t;
+				if (t != null) return types[className] = t;
 			}
 			throw new ArgumentException("AddComponent: no class named " + className);
 		}
