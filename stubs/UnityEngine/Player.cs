@@ -147,12 +147,15 @@ namespace UnityEngine
 			if (b.enabled) Wake(b); else Sleep(b);
 		}
 
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		internal static Type FindType(string className)
 		{
+			Type found;
+			if (types.TryGetValue(className, out found)) return found;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type t = a.GetTypes().FirstOrDefault(x => x.Name == className && typeof(Component).IsAssignableFrom(x));
-				if (t != null) return t;
+				if (t != null) return types[className] = t;
 			}
 			throw new ArgumentException("AddComponent: no class named " + className);
 		}
