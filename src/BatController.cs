@@ -93,9 +93,7 @@ public class BatController : MonoBehaviour {
 		{
 			pindex=ben+1;
 			float distance=Vector3.Distance(batBodySprite.transform.position,points[pindex].transform.position);
-			// Both values read the same point, so they are always equal and the right-facing clip
-			// is the one played.
-			currentPointX=points[pindex].localPosition.x;
+			currentPointX=points[ben].localPosition.x;
 			nextPointX=points[pindex].localPosition.x;
 			// With either x at 0 or below, the clip is left unchanged.
 			if(currentPointX>0 && nextPointX>0){

@@ -191,9 +191,8 @@ public class SeedO : MonoBehaviour {
 				prevSpring.connectedBody = points[i].rigidbody;
 				
 			}
-			// i never reaches points.Count here, so this branch never runs and the ring stays
-			// open.
-			if ( i == points.Count)
+			// The last rim point closes the ring back to points[0].
+			if ( i == points.Count-2)
 			{
 				tmpSpring.connectedBody = points[0].rigidbody;
 

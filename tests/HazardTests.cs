@@ -79,7 +79,7 @@ public class HazardTests
 		points = new BatWayPointController[2];
 		for (int i = 0; i < 2; i++)
 		{
-			points[i] = Trigger<BatWayPointController>("waypoint_" + i, root, 7 + 2 * i, 3);
+			points[i] = Trigger<BatWayPointController>("waypoint_" + i, root, 7 - i, 3);
 			points[i].objectIndex = i;
 			points[i].controller = bat;
 			bat.points.Add(points[i].transform);
@@ -106,6 +106,7 @@ public class HazardTests
 		Assert.True(sound.batSound.isPlaying);
 
 		Enter(points[0], body.gameObject);
+		Assert.Equal("bat_fly_left", Clip(bat.batBodyAnimation));
 		Player.Run(1.5f);
 		Assert.Equal(points[1].transform.position, body.position);
 		Enter(points[1], body.gameObject);

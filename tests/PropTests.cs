@@ -523,6 +523,13 @@ public class SoftBodyTests
 		Assert.Same(jelly.points[3], jelly.centerObj);
 		AssertRing(jelly.centerObj, jelly.points.Take(3).ToList(), 3);
 		Assert.Same(jelly.centerObj.rigidbody, root.GetComponent<FixedJoint>().connectedBody);
+		var seedO = Props.Obj("seedO").AddComponent<SeedO>();
+		seedO.meshObject = plane;
+		seedO.meshToJelly = true;
+		seedO.drawMesh = false;
+		seedO.centerObj = Node(0, 0);
+		Props.Frame();
+		AssertRing(seedO.centerObj, seedO.points.Take(3).ToList(), 3);
 		Assert.Equal(new[] { 0, 1, 2, 3 }, jelly.points.Select(p => p.GetComponent<JellyColliders>().index));
 		Assert.Equal(1.9f, Vector3.Distance(jelly.points[0].transform.position, jelly.centerObj.transform.position), 4);
 	}
