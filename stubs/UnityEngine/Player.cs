@@ -83,9 +83,15 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += 1f / 60) Frame(1f / 60);
 		}
 
-		/// <summary>Forgets every object, prefab, invoke and coroutine and resets time: a fresh player.</summary>
+		/// <summary>Forgets every object, prefab, invoke and coroutine and resets time: a fresh player.
+		/// Forgotten objects count as destroyed, so statics still holding one see it gone.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in scene)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			scene.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
 			pendingLoad = null;
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
