@@ -27,6 +27,12 @@ public static class Program
 		Player.Run(1f);
 		var gc = GameObject.Find("GameController").GetComponent<GameController>();
 		Say("Level started: scene " + Application.loadedLevelName + ", theme " + gc.currentTheme + ", level " + gc.currentLevel + ", playing " + gc.gameStatus);
+		if (gc.tutorialMode)
+		{
+			Scenes.Click("Button_SkipTutorial");
+			Player.Run(0.5f);
+			Say("Tutorial skipped: tutorial mode " + gc.tutorialMode + ", seen " + PlayerPrefs.GetInt("tutorial_showed"));
+		}
 
 		GameObject top = GameObject.Find("__ballon_top");
 		GameObject.Find("star_1").transform.Find("starBody").gameObject.SendMessage("OnTriggerEnter", top.collider);

@@ -308,7 +308,67 @@ public static class Scenes
 		Button("button_gameover", gc.gameOverPanel, gcObject, "ButtonsOnClickListener");
 		foreach (GameObject g in new[] { gc.loading, gc.allLevelsFinishedPanel, gc.themeUnlockedPanel, gc.gameOverPanel })
 			g.SetActiveRecursively(false);
+
+		// The camera follows the balloon; limits at the level's edges lock it when they come into view.
+		var follow = cameraObject.AddComponent<CameraController>();
+		follow.balonUst = top.rigidbody;
+		follow.bgTransform = Obj("backGround_1").transform;
+		follow.bgTransform2 = Obj("backGround_2").transform;
+		follow.camLimitController = Obj("CameraLimits").AddComponent<CameraLimitController>();
+		Vector3[] edges = { new Vector3(-12, 2, 0), new Vector3(32, 2, 0), new Vector3(10, 14, 0), new Vector3(10, -10, 0) };
+		for (int i = 0; i < 4; i++)
+		{
+			var limit = Obj("limit_" + (CameraLimitTrigger.Etype)i, follow.camLimitController.gameObject).AddComponent<CameraLimitTrigger>();
+			limit.triggerType = (CameraLimitTrigger.Etype)i;
+			limit.transform.position = edges[i];
+		}
+		// The first level teaches the push; the tutorial starts after the game controller.
+		if (Application.loadedLevelName == "theme01_level01") Tutorial(gc);
 		return gc;
+	}
+
+	/// <summary>The tutorial: a hand showing the push at a finger point, two hint bubbles, a skip button.</summary>
+	static void Tutorial(GameController gc)
+	{
+		GameObject container = Obj("Tutorial");
+		gc.tutorialContainer = container;
+		var t = container.AddComponent<TutorialController>();
+		t.gamecontroller = gc;
+		for (int i = 0; i < 7; i++)
+		{
+			Transform point = Obj("tutorial_point_" + i, container).transform;
+			point.position = new Vector3(i, 2 + i % 2, 0);
+			t.listeKordinatlari.Add(point);
+		}
+		t.gesture = Obj("gesture", container);
+		t.hand = Obj("hand", t.gesture);
+		t.fingerPoint = Obj("fingerPoint", t.gesture);
+		t.fingerPoint.transform.position = new Vector3(2, 0, 0);
+		t.fingerPoint2 = Obj("fingerPoint2", t.gesture);
+		t.staticObjectTip = Tip("tutorial_text_2", container, new Vector3(3, 5, 0)).gameObject;
+		t.staticObjectTip2 = Tip("tutorial_text_3", container, Vector3.zero).gameObject;
+		t.tutorialPanel = Obj("TutorialPanel", container);
+		Button("Button_SkipTutorial", t.tutorialPanel, container, "ButtonsOnClickListener");
+		// The gas effect shown at the finger point while the hand pushes.
+		gc.ballonController.fingerStampStatus = true;
+		Obj("GasLeak", container).AddComponent<FingerStampController>();
+	}
+
+	/// <summary>A hint bubble: the bubble, its localized label and the trigger that shows it.</summary>
+	public static ObjectTipController Tip(string key, GameObject parent, Vector3 position)
+	{
+		GameObject tip = Obj("Tip_" + key, parent);
+		tip.transform.position = position;
+		var c = tip.AddComponent<ObjectTipController>();
+		c.ballonGO = Obj("bubble", tip).transform;
+		c.tipBallon = c.ballonGO.gameObject.AddComponent<ObjectTipBallonController>();
+		c.label = Obj("label", tip).AddComponent<UILabel>();
+		c.label.gameObject.AddComponent<UILocalize>().key = key;
+		GameObject trigger = Obj("trigger", tip);
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		c.Ttrigger = trigger.AddComponent<ObjectTipTrigger>();
+		c.Ttrigger.controller = c;
+		return c;
 	}
 
 	/// <summary>A pad whose first child marks where the balloon respawns.</summary>
