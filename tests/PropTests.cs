@@ -623,8 +623,9 @@ public class EffectTests
 	[Fact]
 	public void J38_FingerStampFromATouchFacesTheBalloonAndTheTrailStartsHiddenAtItsMeshScale()
 	{
-		Play.Level("theme01_level01");
-		Vector3 top = Props.Top.transform.position;
+		Play.Level("theme01_level04");
+		Camera.main.GetComponent<CameraController>().enabled = false;
+		Vector3 top = Props.Top.transform.position - Camera.main.transform.position;
 		float unit = 2 * Camera.main.orthographicSize / Screen.height;
 		Input.touches.Add(new Touch { fingerId = 1, phase = TouchPhase.Began, position = new Vector2(Screen.width / 2f + (top.x + 4) / unit, Screen.height / 2f + top.y / unit) });
 		Props.Frame();
