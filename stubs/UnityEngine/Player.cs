@@ -45,8 +45,7 @@ namespace UnityEngine
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static string pendingLoad;
-		static AsyncOperation pendingOperation;
+		static readonly Queue<KeyValuePair<string, AsyncOperation>> pendingLoads = new Queue<KeyValuePair<string, AsyncOperation>>();
 		static int frame;
 
 		class Invocation { public MonoBehaviour owner; public string name; public float due; }
@@ -68,12 +67,12 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Live()) if (b.started) Message(b, "LateUpdate", null);
 			Input.EndFrame();
 			RunDestroys(false);
-			if (pendingLoad != null)
+			// As in Unity, each LoadLevelAsync call loads its scene, in the order of the calls.
+			for (int n = pendingLoads.Count; n > 0; n--)
 			{
-				string name = pendingLoad;
-				pendingLoad = null;
-				Application.LoadLevel(name);
-				pendingOperation.isDone = true;
+				var load = pendingLoads.Dequeue();
+				Application.LoadLevel(load.Key);
+				load.Value.isDone = true;
 			}
 		}
 
@@ -86,8 +85,10 @@ namespace UnityEngine
 		/// <summary>Forgets every object, prefab, invoke and coroutine and resets time: a fresh player.</summary>
 		public static void Reset()
 		{
+			// The forgotten objects count as destroyed, so that nothing keeps using them as live.
+			foreach (GameObject g in scene) g.destroyed = true;
 			scene.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
-			pendingLoad = null;
+			pendingLoads.Clear();
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			Resources.prefabs.Clear();
 			Application.loadedLevelName = "";
@@ -300,9 +301,9 @@ namespace UnityEngine
 		}
 		internal static AsyncOperation LoadSceneAtEndOfFrame(string name)
 		{
-			pendingLoad = name;
-			pendingOperation = new AsyncOperation();
-			return pendingOperation;
+			var operation = new AsyncOperation();
+			pendingLoads.Enqueue(new KeyValuePair<string, AsyncOperation>(name, operation));
+			return operation;
 		}
 	}
 
