@@ -975,8 +975,7 @@ public class GameController : MonoBehaviour
         gameStatus = false;
 
         soundManager.PlaySfx("themeUnlocked");
-        // This unlock uses currentLevel + 1 as the theme index, not currentTheme.
-        ThemeLevelManager.UnlockTheme(currentLevel + 1);
+        ThemeLevelManager.UnlockTheme(currentTheme + 1);
 
         themeUnlockedPanel.SetActiveRecursively(true);
     }

@@ -503,12 +503,10 @@ public class MainMenuController : MonoBehaviour {
 
 				case "Button_Next_Page":
 										print("sayfa no "+ThemeLevelManager.levelPageIndex.ToString());
-										// The next page's levels are fetched with index+1 before
-										// the index itself is advanced, so the buttons and the
-										// index stay in step.
+										// getLevelsWithPageNumber stores the page it fetches as the
+										// index, so the buttons and the index stay in step.
 										List<VO_LevelObject> list = ThemeLevelManager.getLevelsWithPageNumber(ThemeLevelManager.GetCurrentTheme(), ThemeLevelManager.levelPageIndex + 1);
 										FillLevels(list);
-										ThemeLevelManager.levelPageIndex++;
 										RefreshLevelPageButtons();		
 										print ("Button_Next_Page "+ThemeLevelManager.levelPageIndex.ToString());
 										break;
@@ -516,7 +514,6 @@ public class MainMenuController : MonoBehaviour {
 										print("Button_Next_Page"+ThemeLevelManager.levelPageIndex.ToString());
 										List<VO_LevelObject> list2 = ThemeLevelManager.getLevelsWithPageNumber(ThemeLevelManager.GetCurrentTheme(), ThemeLevelManager.levelPageIndex - 1);
 										FillLevels(list2);
-										ThemeLevelManager.levelPageIndex--;
 										print("sayfa no "+ThemeLevelManager.levelPageIndex.ToString());
 										RefreshLevelPageButtons();		
 										break;

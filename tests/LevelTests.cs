@@ -214,8 +214,8 @@ public class LevelTests
 	public void J17_Theme1OpensWhenSavedAndCollectedStarsReach60()
 	{
 		ThemeLevelManager.init(false);
-		for (int l = 0; l < 12; l++) ThemeLevelManager.setStar(0, l, l < 11 ? 5 : 3);
-		GameController gc = Play.Level("theme01_level20");
+		for (int l = 2; l < 14; l++) ThemeLevelManager.setStar(0, l, l < 13 ? 5 : 3);
+		GameController gc = Play.Level("theme01_level02");
 		Star(1);
 		Land();
 		Player.Run(1);
@@ -228,6 +228,7 @@ public class LevelTests
 		Player.Run(1);
 		Assert.True(gc.themeUnlockedPanel.activeSelf);
 		Assert.True(ThemeLevelManager.GetThemeStatus(1));
+		Assert.False(ThemeLevelManager.GetThemeStatus(2));
 		Click("button_unlockedkapat", 1);
 		Assert.True(gc.successTitleLabel.activeSelf);
 	}

@@ -199,6 +199,10 @@ public class MenuTests
 		Scenes.Click("Button_Next_Page");
 		Player.Frame(1 / 60f);
 		Assert.Equal(Enumerable.Range(9, 8).Select(n => n.ToString()), LevelButtons().Select(b => b.label.text));
+		Assert.Equal(2, ThemeLevelManager.levelPageIndex);
+		Assert.True(GameObject.Find("Button_Next_Page") != null && GameObject.Find("Button_Prev_Page") != null);
+		Scenes.Click("Button_Prev_Page");
+		Assert.Equal(1, ThemeLevelManager.levelPageIndex);
 	}
 
 	[Fact]
