@@ -173,6 +173,7 @@ public static class Scenes
 		menu.comingSoonContainer = Obj("ComingSoon");
 		Button("theme_comingsoonkapat", menu.comingSoonContainer, main, "LanguageOnclick");
 		menu.rateMenu = Obj("RateMenu");
+		Button("Button_Rate_Later", menu.rateMenu, main, "BtnRateCancel");
 		menu.loading = Obj("Loading");
 		menu.spinner = Obj("Spinner");
 		menu.advertisePopup = Obj("AdvertisePopup").AddComponent<NetworkPopup_Controller>();

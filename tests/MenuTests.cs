@@ -301,6 +301,10 @@ public class MenuTests
 		PlayerPrefs.SetInt("PlayCount", 3);
 		var menu = Play.Menu();
 		Assert.True(menu.rateMenu.activeSelf);
+		Scenes.Click("Button_Rate_Later");
+		Assert.False(menu.rateMenu.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("AlreadyRated"));
+		menu.rateMenu.SetActiveRecursively(true);
 		Scenes.Click("Button_Rate");
 		Assert.False(menu.rateMenu.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("AlreadyRated"));
