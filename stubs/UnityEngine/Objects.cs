@@ -13,7 +13,7 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public Type m_Type0; public RequireComponent(Type t) { m_Type0 = t; } }
+	public class RequireComponent : Attribute { internal Type required; public RequireComponent(Type t) { required = t; } }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 
 	public class Object
@@ -105,7 +105,7 @@ namespace UnityEngine
 		{
 			// As in Unity, the components a class requires are added first when missing.
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+				if (GetComponent(r.required) == null) AddComponent(r.required);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
