@@ -15,7 +15,7 @@ namespace UnityEngine
 		public RigidbodyConstraints constraints;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
-		public Vector3 angularVelocity;
+		internal Vector3 angularVelocity;
 		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity += torque * (Time.deltaTime > 0 ? Time.deltaTime : 0.02f) / mass; }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)

@@ -24,7 +24,7 @@ namespace UnityEngine
 	}
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get; internal set; }
+		internal bool isDone;
 	}
 	public sealed class Coroutine : YieldInstruction
 	{

@@ -8,18 +8,16 @@ namespace UnityEngine
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
-	public class Texture : Object { }
 	public class Material : Object
 	{
 		Shader shader;
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset, mainTextureScale = new Vector2(1, 1);
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
 		{
-			name = source.name; shader = source.shader; color = source.color; mainTexture = source.mainTexture;
+			name = source.name; shader = source.shader; color = source.color;
 			mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale;
 			colors = new Dictionary<string, Color>(source.colors);
 		}

@@ -13,7 +13,7 @@ public class tk2dSpriteDefinition
 /// <summary>Gives each sprite name an id, in the order the names are first used.</summary>
 public class tk2dSpriteCollectionData
 {
-	public List<string> spriteNames = new List<string>();
+	internal List<string> spriteNames = new List<string>();
 
 	public int GetSpriteIdByName(string name)
 	{
@@ -26,7 +26,7 @@ public class tk2dSpriteCollectionData
 
 public class tk2dBaseSprite : MonoBehaviour
 {
-	public tk2dSpriteCollectionData Collection = new tk2dSpriteCollectionData();
+	[SerializeField] tk2dSpriteCollectionData Collection = new tk2dSpriteCollectionData();
 	[SerializeField] int id;
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
@@ -55,7 +55,6 @@ public class tk2dSpriteAnimationClip
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public tk2dSpriteAnimationClip CurrentClip;
-	public bool Playing { get { return CurrentClip != null; } }
 	public void Play(string name) { CurrentClip = new tk2dSpriteAnimationClip { name = name }; }
 	public void Stop() { CurrentClip = null; }
 }
