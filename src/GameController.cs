@@ -430,7 +430,7 @@ public class GameController : MonoBehaviour
         if (toFirstPoint)
         {
             checkPointOrder = 0;
-            this.jdss.Clear();
+            this.activateList.Clear();
             this.which_jdss = 0;
         }
         ballonTop.GetComponent<BallonTopController>().eye.SetActiveRecursively(true);

@@ -168,8 +168,9 @@ public class MainMenuController : MonoBehaviour {
 				
 		}
 		
-		if(wordFocus==true)
+		if(wordFocus==true || PlayerPrefs.HasKey("gotothemepage"))
 		{
+			PlayerPrefs.DeleteKey("gotothemepage");
 			setScreenState(EScreenState.themeSelection);
 			
 		}else{

@@ -167,6 +167,30 @@ public class LevelTests
 		Assert.Equal("start_table", Find("startPoint").GetComponent<tk2dSprite>().CurrentSprite.name);
 	}
 
+	[Fact]
+	public void J16_AfterAReplayFromTheStartACheckpointCountsAgain()
+	{
+		Play.Level("theme01_level05");
+		Player.Run(1);
+		Find("1").SendMessage("OnTriggerEnter", Find("_ballon_bottom").collider);
+		Land();
+		Player.Run(3);
+		Click("Button_Replay", 0.5f);
+		Star(1);
+		Find("1").SendMessage("OnTriggerEnter", Find("_ballon_bottom").collider);
+		Star(2);
+		Player.Run(1);
+		Hit("_ballon_bottom");
+		Player.Run(1);
+		Click("Button_Replay", 0.5f);
+
+		Assert.Equal(new Vector3(10, 2, 0), Find("Ballon").transform.position);
+		Assert.False(Shown("star_1"));
+		Assert.True(Shown("star_2"));
+		Assert.Equal("ui_star_on", Sprite("board_star_1"));
+		Assert.Equal("ui_star_off", Sprite("board_star_2"));
+	}
+
 	// J17 Level success
 
 	[Fact]
@@ -375,12 +399,15 @@ public class LevelTests
 		Click("Button_MainMenu", 0.1f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(MainMenuController.EScreenState.mainScreen, Find("MainMenuController").GetComponent<MainMenuController>().screenState);
 
 		Play.Level("theme01_level05");
 		Key(KeyCode.Escape);
 		Click("Button_Show_Levels", 0.1f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(MainMenuController.EScreenState.themeSelection, Find("MainMenuController").GetComponent<MainMenuController>().screenState);
+		Assert.Equal(MainMenuController.EScreenState.mainScreen, Play.Menu().screenState);
 	}
 
 	// J20 Tutorial
