@@ -198,7 +198,10 @@ public static class Scenes
 		GameObject cameraObject = Obj("Main Camera");
 		cameraObject.tag = "MainCamera";
 		cameraObject.AddComponent<Camera>();
-		Obj("Camera").AddComponent<Camera>();
+		// The UI camera looks at the UI from in front, so that its rays meet the buttons.
+		GameObject uiCamera = Obj("Camera");
+		uiCamera.transform.position = new Vector3(0, 0, -10);
+		uiCamera.AddComponent<Camera>();
 
 		Obj("AdmobController").AddComponent<AdmobController>();
 
@@ -299,6 +302,7 @@ public static class Scenes
 		Button("Button_PSound", panel, gcObject, "ButtonsOnClickListener");
 		Button("Button_NSound", panel, gcObject, "ButtonsOnClickListener");
 		gc.Button_Pause = Button("Button_Pause", null, gcObject, "ButtonsOnClickListener");
+		gc.Button_Pause.transform.position = new Vector3(7.5f, 4.5f, 0); // the UI camera's top right corner
 		gc.loading = Obj("Loading");
 		gc.allLevelsFinishedPanel = Obj("AllLevelsFinished");
 		Button("button_alllevelsFinished", gc.allLevelsFinishedPanel, gcObject, "ButtonsOnClickListener");

@@ -124,6 +124,36 @@ public class LevelTests
 		Assert.Equal(new Vector3(3, 4, 0), gc.ballonController.line_renderers[0].positions[0]);
 	}
 
+	[Fact]
+	public void J14_ATouchOnThePauseButtonGivesNoPush()
+	{
+		Play.Level("theme01_level05");
+		Player.Run(2);
+		Assert.Equal(0, Push(new Vector2(760, 456)).magnitude, 3); // over Button_Pause
+		Assert.True(Push(new Vector2(600, 240)).magnitude > 1);
+	}
+
+	/// <summary>How much a half-second touch at a screen point changes the balloon top's velocity.</summary>
+	static Vector3 Push(Vector2 at)
+	{
+		Rigidbody top = Find("__ballon_top").rigidbody;
+		Vector3 before = top.velocity;
+		var touch = new Touch { fingerId = 1, position = at, phase = TouchPhase.Began };
+		Input.touches.Add(touch);
+		Input.mousePosition = at;
+		Input.SetMouseButton(0, true);
+		Player.Frame(1f / 60);
+		touch.phase = TouchPhase.Moved;
+		Input.touches[0] = touch;
+		Player.Run(0.5f);
+		touch.phase = TouchPhase.Ended;
+		Input.touches[0] = touch;
+		Player.Frame(1f / 60);
+		Input.touches.Clear();
+		Input.SetMouseButton(0, false);
+		return top.velocity - before;
+	}
+
 	// J15 Stars
 
 	[Fact]

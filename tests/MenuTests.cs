@@ -414,13 +414,8 @@ public class MenuTests
 	[Fact]
 	public void J11_LevelPagesTurnByButtonsAndTheGridLogsItsPage()
 	{
-		var container = new GameObject("pages");
-		var drag = new GameObject("DragLevel").AddComponent<DragLevel>();
-		drag.dragContainer = container;
-		drag.UICam = new GameObject("UICamera").AddComponent<Camera>();
-		drag.buttonNext = Button("Button_Next_Page", drag.gameObject, "nextPage");
-		drag.buttonPrev = Button("Button_Prev_Page", drag.gameObject, "prevPage");
-		Player.Frame(1 / 60f);
+		DragLevel drag = Pager();
+		GameObject container = drag.dragContainer;
 		Assert.False(drag.buttonPrev.activeSelf);
 		Scenes.Click(drag.buttonNext);
 		Player.Run(0.6f);
@@ -438,6 +433,43 @@ public class MenuTests
 		page.transform.position = new Vector3(-5, 0, 0);
 		grid.SendMessage("addObject", page);
 		Assert.Equal("3", Printed(() => grid.SendMessage("onRelease", page)).Last());
+	}
+
+	/// <summary>A level pager: pages that take presses, page buttons in front of them, the UI camera in front of both.</summary>
+	static DragLevel Pager()
+	{
+		var drag = new GameObject("DragLevel").AddComponent<DragLevel>();
+		drag.dragContainer = new GameObject("pages");
+		drag.dragContainer.AddComponent<BoxCollider>().size = new Vector3(4000, 1000, 0);
+		drag.UICam = new GameObject("UICamera").AddComponent<Camera>();
+		drag.UICam.transform.position = new Vector3(0, 0, -10);
+		drag.buttonNext = Button("Button_Next_Page", drag.gameObject, "nextPage");
+		drag.buttonNext.AddComponent<BoxCollider>();
+		drag.buttonNext.transform.position = new Vector3(6, 0, -1);
+		drag.buttonPrev = Button("Button_Prev_Page", drag.gameObject, "prevPage");
+		Player.Frame(1 / 60f);
+		return drag;
+	}
+
+	[Fact]
+	public void J11_APageSwipeSnapsToTheNearestPageUnlessReleasedOverAPageButton()
+	{
+		Transform pages = Pager().dragContainer.transform;
+		pages.localPosition = new Vector3(-1000, 45.33f, 0);
+		Release(new Vector3(400, 240, 0));
+		Assert.Equal(new Vector3(-1296, 45.33f, 0), pages.localPosition);
+		pages.localPosition = new Vector3(-1000, 45.33f, 0);
+		Release(new Vector3(688, 240, 0)); // over Button_Next_Page
+		Assert.Equal(-1000, pages.localPosition.x, 3);
+	}
+
+	static void Release(Vector3 at)
+	{
+		Input.mousePosition = at;
+		Input.SetMouseButton(0, true);
+		Player.Frame(1 / 60f);
+		Input.SetMouseButton(0, false);
+		Player.Run(0.6f);
 	}
 
 	[Fact]

@@ -604,6 +604,26 @@ public class EffectTests
 	}
 
 	[Fact]
+	public void J38_TheScannerAndCastMarkHalfwayBetweenTheCollidersAboveAndBelow()
+	{
+		Props.Obj("roof", null, 0, 6).AddComponent<BoxCollider>().size = new Vector3(100, 1, 1);
+		Props.Obj("floor", null, 0, -2).AddComponent<BoxCollider>().size = new Vector3(100, 1, 1);
+		Props.Obj("scanner").AddComponent<ScanerAgent>();
+		Player.Run(0.7f);
+		Transform mark = GameObject.Find("roof::::floor").transform;
+		Assert.Equal(2, mark.position.y, 3);
+		Assert.True(mark.position.x > 12);
+
+		var caster = Props.Obj("cast", null, 3, 0).AddComponent<cast>();
+		caster.gizmo1 = Props.Obj("gizmo1");
+		caster.gizmo2 = Props.Obj("gizmo2");
+		caster.mid = Props.Obj("mid");
+		caster.SendMessage("middleBookmark");
+		Assert.Equal(new Vector3(3, 5.5f, 0), caster.gizmo1.transform.position);
+		Assert.Equal(new Vector3(3, 2, 0), caster.mid.transform.position);
+	}
+
+	[Fact]
 	public void J38_SecondTimerShowsMinutesAndSeconds()
 	{
 		GameObject timer = Props.Obj("timer");

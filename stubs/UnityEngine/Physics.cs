@@ -116,8 +116,42 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { hit = new RaycastHit(); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit); }
+		/// <summary>The nearest enabled collider of the active scene objects whose bounds the ray enters ahead of its origin.</summary>
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			float nearest = float.PositiveInfinity;
+			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				float enter = Enter(c.bounds, origin, direction);
+				if (!c.enabled || enter >= nearest) continue;
+				nearest = enter;
+				hit.transform = c.transform;
+				hit.point = origin + direction * enter;
+			}
+			return hit.transform != null;
+		}
+		/// <summary>Where along the ray it enters the box (slab test), or infinity when it misses or starts inside.</summary>
+		static float Enter(Bounds b, Vector3 origin, Vector3 direction)
+		{
+			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
+			float[] min = { b.center.x - b.size.x / 2, b.center.y - b.size.y / 2, b.center.z - b.size.z / 2 };
+			float[] max = { b.center.x + b.size.x / 2, b.center.y + b.size.y / 2, b.center.z + b.size.z / 2 };
+			float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				if (d[i] == 0)
+				{
+					if (o[i] < min[i] || o[i] > max[i]) return float.PositiveInfinity;
+					continue;
+				}
+				float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
+				enter = System.Math.Max(enter, System.Math.Min(t1, t2));
+				exit = System.Math.Min(exit, System.Math.Max(t1, t2));
+			}
+			return enter > 0 && enter <= exit ? enter : float.PositiveInfinity;
+		}
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
 	}
 }
