@@ -71,30 +71,47 @@ public static class Scenes
 		c.Gui.AddComponent<BoxCollider>();
 		c.button = c.Gui.AddComponent<UIButton>();
 		c.Gui.AddComponent<UIButtonMessage>().functionName = "LevelButtonsOnClickListener";
-		for (int i = 1; i <= 3; i++)
+		for (int i = 1; i <= 5; i++)
 		{
 			c.stars.Add(Sprite("star_" + i, button, "ui_star_off"));
 			c.starsBallons.Add(Sprite("star_ballon_" + i, button, "ui_star_ballon"));
 		}
 		Resources.Register("LevelButton", button);
 
-		GameObject gas = Obj("GasLeak");
-		gas.SetActive(false);
-		gas.AddComponent<FingerStampController>();
-		Resources.Register("GasLeak", gas);
+		Prefab("GasLeak", typeof(FingerStampController));
+		Prefab("AirBullet", typeof(MeshRenderer), typeof(SphereCollider), typeof(AirFlowerControllerBulletPrefab));
+		Prefab("BatSleepCollider", typeof(BoxCollider));
+		Prefab("candy_bullet", typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(ConstantForce), typeof(CandyBulletController), typeof(CandyLawBulletController));
+		Prefab("chocolate_drop", typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(ChocolatteDropController)).rigidbody.isKinematic = true;
+		Prefab("balonConfeti", typeof(ParticleSystem), typeof(BallonConfettiController));
+	}
+
+	/// <summary>A prefab the scripts load by name, built inactive with the components they use; a mesh renderer is its blank art.</summary>
+	static GameObject Prefab(string name, params System.Type[] components)
+	{
+		GameObject g = Obj(name);
+		g.SetActive(false);
+		foreach (System.Type t in components) g.AddComponent(t);
+		Resources.Register(name, g);
+		return g;
 	}
 
 	public static MainMenuController BuildMainMenu()
 	{
 		if (GameObject.Find("Interstitials") == null) Obj("Interstitials").AddComponent<Interstitials>();
-		var uiCamera = Obj("Camera").AddComponent<Camera>();
+		// NGUI's UIRoot: a widget's local position is in pixels, its world position 2 / Screen.height of that.
+		GameObject ui = Obj("UI Root");
+		ui.transform.localScale = Vector3.one * (2f / Screen.height);
+		var uiCamera = Obj("Camera", ui).AddComponent<Camera>();
+		uiCamera.orthographicSize = 1;
 		// The swipe menus come first, so that they start before the menu turns their screens off.
 		GameObject main = null;
-		GameObject mainScreen = Obj("MainScreen"), themeScreen = Obj("ThemeScreen"), levelScreen = Obj("LevelScreen");
+		GameObject mainScreen = Obj("MainScreen", ui), themeScreen = Obj("ThemeScreen", ui), levelScreen = Obj("LevelScreen", ui);
 		// The theme screen: three worlds in a swipe menu.
 		GameObject worlds = Obj("Worlds", themeScreen);
 		var drag = worlds.AddComponent<CustomDragMenu>();
 		drag.buttons = new List<GameObject>();
+		drag.allDragStartPoses = new List<Vector3>();
 		drag.mainCamera = uiCamera;
 		var themeButtons = new List<GameObject>();
 		for (int i = 1; i <= 3; i++)
@@ -152,10 +169,10 @@ public static class Scenes
 		menu.levelViewPrevButton = Button("Button_Prev_Page", levelScreen, main, "OnClickListener");
 		menu.levelListBtnPrev = Obj("LevelListPrev", levelScreen);
 
-		menu.exitScreen = Obj("ExitScreen");
+		menu.exitScreen = Obj("ExitScreen", ui);
 		Button("Button_exit_yes", menu.exitScreen, main, "OnClickListener");
 		Button("Button_exit_no", menu.exitScreen, main, "OnClickListener");
-		menu.languagePopup = Obj("LanguagePopup");
+		menu.languagePopup = Obj("LanguagePopup", ui);
 		Button("language_kapat", menu.languagePopup, main, "LanguageOnclick");
 		foreach (string code in new[] { "tr", "en", "fr", "de", "it", "por", "spa" })
 		{
@@ -164,19 +181,19 @@ public static class Scenes
 			menu.language_sprite_bgs.Add(Sprite("l_back_" + code, menu.languagePopup, "new_language_mavi_back"));
 		}
 		Button("language_ac", mainScreen, main, "LanguageOnclick");
-		menu.themeMessageContainer = Obj("ThemeMessage");
+		menu.themeMessageContainer = Obj("ThemeMessage", ui);
 		Button("theme_themekapat", menu.themeMessageContainer, main, "LanguageOnclick");
-		menu.themeMessageContainer2 = Obj("ThemeMessage2");
+		menu.themeMessageContainer2 = Obj("ThemeMessage2", ui);
 		Button("theme_themekapat2", menu.themeMessageContainer2, main, "LanguageOnclick");
-		menu.themeUnlockedContainer = Obj("ThemeUnlocked");
+		menu.themeUnlockedContainer = Obj("ThemeUnlocked", ui);
 		Button("theme_unlockedkapat", menu.themeUnlockedContainer, main, "LanguageOnclick");
-		menu.comingSoonContainer = Obj("ComingSoon");
+		menu.comingSoonContainer = Obj("ComingSoon", ui);
 		Button("theme_comingsoonkapat", menu.comingSoonContainer, main, "LanguageOnclick");
-		menu.rateMenu = Obj("RateMenu");
+		menu.rateMenu = Obj("RateMenu", ui);
 		Button("Button_Rate_Later", menu.rateMenu, main, "BtnRateCancel");
-		menu.loading = Obj("Loading");
-		menu.spinner = Obj("Spinner");
-		menu.advertisePopup = Obj("AdvertisePopup").AddComponent<NetworkPopup_Controller>();
+		menu.loading = Obj("Loading", ui);
+		menu.spinner = Obj("Spinner", ui);
+		menu.advertisePopup = Obj("AdvertisePopup", ui).AddComponent<NetworkPopup_Controller>();
 		menu.theme_origin = Obj("theme_origin");
 		menu.theme_origin.transform.position = new Vector3(-3, 0, 0);
 		menu.tex = Background("tex", 1); menu.tex2 = Background("tex2", 0); menu.tex3 = Background("tex3", 0);
@@ -195,9 +212,6 @@ public static class Scenes
 
 	public static GameController BuildLevel()
 	{
-		GameObject cameraObject = Obj("Main Camera");
-		cameraObject.tag = "MainCamera";
-		cameraObject.AddComponent<Camera>();
 		// The UI camera looks at the UI from in front, so that its rays meet the buttons.
 		GameObject uiCamera = Obj("Camera");
 		uiCamera.transform.position = new Vector3(0, 0, -10);
@@ -314,6 +328,10 @@ public static class Scenes
 			g.SetActiveRecursively(false);
 
 		// The camera follows the balloon; limits at the level's edges lock it when they come into view.
+		// Its script reads the theme, so it starts after the game controller.
+		GameObject cameraObject = Obj("Main Camera");
+		cameraObject.tag = "MainCamera";
+		cameraObject.AddComponent<Camera>();
 		var follow = cameraObject.AddComponent<CameraController>();
 		follow.balonUst = top.rigidbody;
 		follow.bgTransform = Obj("backGround_1").transform;

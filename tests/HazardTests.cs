@@ -67,10 +67,6 @@ public class HazardTests
 
 	BatController Bat(out BatActivator activator, out BatWayPointController[] points)
 	{
-		GameObject sleep = Obj("BatSleepCollider");
-		sleep.SetActive(false);
-		sleep.AddComponent<BoxCollider>();
-		Resources.Register("BatSleepCollider", sleep);
 		GameObject root = At("bat", null, 5, 2);
 		var bat = root.AddComponent<BatController>();
 		GameObject body = Body(root, "killer");
@@ -449,12 +445,6 @@ public class HazardTests
 	public void J31_DripsAlternateAndADropOnTheBalloonTopInvertsAndDoublesItsLiftFor4Seconds()
 	{
 		Airborne();
-		GameObject drop = Obj("chocolate_drop");
-		drop.SetActive(false);
-		drop.AddComponent<Rigidbody>().isKinematic = true;
-		drop.AddComponent<SphereCollider>();
-		drop.AddComponent<ChocolatteDropController>();
-		Resources.Register("chocolate_drop", drop);
 		var fluid = Obj("fluidChocolate").AddComponent<FluidChocolateController>();
 		fluid.spawnPoint_1 = At("spawn_1", fluid.gameObject, -1, 8).transform;
 		fluid.spawnPoint_2 = At("spawn_2", fluid.gameObject, 1, 8).transform;

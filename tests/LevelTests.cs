@@ -576,6 +576,16 @@ public class LevelTests
 		Assert.True(Mathf.Abs(camera.position.y + 3) < 0.1f);
 	}
 
+	[Fact]
+	public void J23_InATheme3LevelTheSecondBackgroundFollowsTheBalloon()
+	{
+		GameController gc = Play.Level("theme03_level02");
+		gc.ballonTop.transform.position = new Vector3(6, 4, -1);
+		Player.Run(2);
+		Assert.True(Find("backGround_2").transform.position.y > 3);
+		Assert.Equal(Vector3.zero, Find("backGround_1").transform.position);
+	}
+
 	// J24 Ads and analytics
 
 	[Fact]

@@ -178,7 +178,8 @@ public class MenuTests
 	[Fact]
 	public void J4_TheLevelListPutsOneButtonPerLevelAtItsGridSlotWithNumberLockAndStars()
 	{
-		PlayerPrefs.SetInt("star_0_0", 2);
+		PlayerPrefs.SetInt("star_0_0", 5);
+		PlayerPrefs.SetInt("star_0_1", 2);
 		Play.Menu();
 		PlayerPrefs.SetInt("theme_0_1", 1);
 		Scenes.Click("Button_Play");
@@ -192,7 +193,8 @@ public class MenuTests
 			Assert.Equal(i > 1, buttons[i].lockImage.enabled);
 			Assert.True(Vector3.Distance(slots[i].position, buttons[i].transform.position) < 0.01f);
 		}
-		Assert.Equal(new[] { "ui_star_on", "ui_star_on", "ui_star_off" }, buttons[0].stars.Select(s => s.spriteName));
+		Assert.All(buttons[0].stars, s => Assert.Equal("ui_star_on", s.spriteName));
+		Assert.Equal(new[] { "ui_star_on", "ui_star_on", "ui_star_off", "ui_star_off", "ui_star_off" }, buttons[1].stars.Select(s => s.spriteName));
 		Assert.True(buttons[1].stars[0].gameObject.activeSelf);
 		Assert.False(buttons[2].stars[0].gameObject.activeSelf);
 
@@ -402,13 +404,25 @@ public class MenuTests
 		Scenes.Click("Button_Play");
 		GameObject world2 = Find("World_2");
 		world2.GetComponent<UIDragObject>().mPressed = true;
-		world2.transform.localPosition = new Vector3(-100, 0, 0);
+		world2.transform.localPosition = new Vector3(200, 0, 0);
 		Player.Frame(1 / 60f);
-		Assert.Equal(-660, X("World_1"), 3);
-		Assert.Equal(460, X("World_3"), 3);
+		Assert.Equal(-360, X("World_1"), 3);
+		Assert.Equal(760, X("World_3"), 3);
 		world2.GetComponent<UIDragObject>().mPressed = false;
 		Player.Run(0.6f);
 		Assert.Equal(new[] { -560f, 0f, 560f }, new[] { X("World_1"), X("World_2"), X("World_3") });
+
+		// The classic drag: a press on a world, the pointer 400 pixels to the right, the release.
+		GameObject worlds = Find("Worlds");
+		Input.mousePosition = new Vector3(400, 240, 0);
+		worlds.SendMessage("mainContainerDragStart", world2);
+		Input.mousePosition = new Vector3(800, 240, 0);
+		Player.Frame(1 / 60f);
+		Assert.Equal(-160, X("World_1"), 1);
+		Assert.Equal(400, X("World_2"), 1);
+		worlds.SendMessage("mainContainerDragStop", world2);
+		Player.Run(0.6f);
+		Assert.Equal(new[] { 0f, 560f, 1120f }, new[] { X("World_1"), X("World_2"), X("World_3") });
 	}
 
 	[Fact]

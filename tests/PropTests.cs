@@ -27,14 +27,6 @@ static class Props
 	{
 		return new Collision { collider = by.collider, contacts = new[] { new ContactPoint { point = point, normal = Vector3.up } } };
 	}
-	/// <summary>A prefab the scripts instantiate by name, built inactive.</summary>
-	public static void Prefab(string name, params System.Type[] components)
-	{
-		var g = new GameObject(name);
-		g.SetActive(false);
-		foreach (System.Type t in components) g.AddComponent(t);
-		Resources.Register(name, g);
-	}
 	public static void Frame() { Player.Frame(1f / 60); }
 	/// <summary>Runs frames for the given seconds and tells whether the condition held after any of them.</summary>
 	public static bool Seen(System.Func<bool> condition, float seconds)
@@ -109,7 +101,6 @@ public class CandyLauncherTests
 	public void J33_LauncherFiresOnEverySecondLaw4FrameAlternatingSidesAndAShotDiesFourSecondsAfterItsFirstHit()
 	{
 		GameController gc = Play.Level("theme01_level01");
-		Props.Prefab("candy_bullet", typeof(SphereCollider), typeof(Rigidbody), typeof(ConstantForce), typeof(CandyBulletController), typeof(CandyLawBulletController));
 		GameObject launcher = Props.Obj("candyLaw", null, 10, 2);
 		var law = launcher.AddComponent<CandyLawController>();
 		law.body = launcher.AddComponent<tk2dSprite>();
@@ -217,7 +208,6 @@ public class WindTests
 	public void J35_FlowerFrame12BlowsABulletWhoseGustPushesTheBalloonTowardTheWindTarget()
 	{
 		Play.Level("theme01_level01");
-		Props.Prefab("AirBullet", typeof(SphereCollider), typeof(AirFlowerControllerBulletPrefab));
 		GameObject flower = Props.Obj("airFlower", null, 0, -2);
 		var sprite = flower.AddComponent<tk2dSprite>();
 		var air = flower.AddComponent<AirFlowerController>();
@@ -425,7 +415,6 @@ public class BallonPartTests
 	public void J36_FloatingGroundThrowsConfettiOnTheTopThatStopsAfterThreeSecondsAndGoes()
 	{
 		Play.Level("theme01_level01");
-		Props.Prefab("balonConfeti", typeof(ParticleSystem), typeof(BallonConfettiController));
 		GameObject ground = Props.OnLayer("groundInAir", "groundinair");
 		ground.AddComponent<GroundInAirController>();
 
