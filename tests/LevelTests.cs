@@ -181,6 +181,14 @@ public class LevelTests
 		Find("startTrigger").SendMessage("OnTriggerExit", Find("_ballon_bottom").collider);
 		Player.Run(1.6f);
 		Assert.Equal("start_table_on", Find("startPoint").GetComponent<tk2dSprite>().CurrentSprite.name);
+		StarsCheckpointHazardReplay();
+		Assert.Equal("start_table", Find("startPoint").GetComponent<tk2dSprite>().CurrentSprite.name);
+	}
+
+	/// <summary>Star 1, checkpoint 1, star 2, a hazard, Replay: the balloon is back at checkpoint 1
+	/// with star 1 kept on the board and star 2 back in its place.</summary>
+	static void StarsCheckpointHazardReplay()
+	{
 		Star(1);
 		Find("1").SendMessage("OnTriggerEnter", Find("_ballon_bottom").collider);
 		Star(2);
@@ -194,7 +202,6 @@ public class LevelTests
 		Assert.Equal(new Vector3(4, 3, 0), Find("star_2").transform.position);
 		Assert.Equal("ui_star_on", Sprite("board_star_1"));
 		Assert.Equal("ui_star_off", Sprite("board_star_2"));
-		Assert.Equal("start_table", Find("startPoint").GetComponent<tk2dSprite>().CurrentSprite.name);
 	}
 
 	[Fact]
@@ -206,19 +213,7 @@ public class LevelTests
 		Land();
 		Player.Run(3);
 		Click("Button_Replay", 0.5f);
-		Star(1);
-		Find("1").SendMessage("OnTriggerEnter", Find("_ballon_bottom").collider);
-		Star(2);
-		Player.Run(1);
-		Hit("_ballon_bottom");
-		Player.Run(1);
-		Click("Button_Replay", 0.5f);
-
-		Assert.Equal(new Vector3(10, 2, 0), Find("Ballon").transform.position);
-		Assert.False(Shown("star_1"));
-		Assert.True(Shown("star_2"));
-		Assert.Equal("ui_star_on", Sprite("board_star_1"));
-		Assert.Equal("ui_star_off", Sprite("board_star_2"));
+		StarsCheckpointHazardReplay();
 	}
 
 	// J17 Level success
