@@ -35,8 +35,9 @@ public class BallonEndPointController : MonoBehaviour {
     }
     void OnCollisionEnter(Collision collision)
     {
-        if (collision.collider.transform.name == "_ballon_bottom")
+        if (collision.collider.transform.name == "_ballon_bottom" && !objectactivated)
         {
+            objectactivated = true;
             spriteChange();
             gameController.FinishSuccess();
         }

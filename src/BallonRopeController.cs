@@ -35,13 +35,12 @@ public class BallonRopeController : MonoBehaviour {
             forceX = new Vector3();
             if (firstContactPoint.point.x > transform.position.x)
             {
-                // The vector passed to AddForce holds world coordinates of the balloon top, so its
-                // size grows with the balloon's position, not just the contact side.
-                forceX = new Vector3(firstContactPoint.point.x - 0.3f, controller.BallonTop.transform.position.y, controller.BallonTop.transform.position.z);
+                // The push goes away from the contact side, whatever the balloon's position.
+                forceX = new Vector3(-0.3f, 0, 0);
             }
             else
             {
-                forceX = new Vector3(firstContactPoint.point.x + 0.3f, controller.BallonTop.transform.position.y, controller.BallonTop.transform.position.z);
+                forceX = new Vector3(0.3f, 0, 0);
             }
             
             

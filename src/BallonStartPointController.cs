@@ -57,10 +57,11 @@ public class BallonStartPointController : MonoBehaviour {
     void spriteChange()
     {
 
-        defSpriteName = objectSprite.CurrentSprite.name;
-        // The check keeps a second call from making a "_on_on" name.
+        // The check keeps a second call from making a "_on_on" name or taking the lit name as
+        // the default.
         if (!objectSprite.CurrentSprite.name.EndsWith("_on"))
         {
+            defSpriteName = objectSprite.CurrentSprite.name;
             objectSprite.SetSprite(defSpriteName + "_on");
         }
         
@@ -73,6 +74,7 @@ public class BallonStartPointController : MonoBehaviour {
         {
             objectSprite.SetSprite(defSpriteName);
         }
+        CancelInvoke("spriteChange");
         checkStatus = true;
         ballonOnAir = false;
         startuplock = true;

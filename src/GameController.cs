@@ -467,6 +467,7 @@ public class GameController : MonoBehaviour
         ballonController.ResetBallon();
         Button_Pause.active = true;
         levelFailed = false;
+        gamePaused = false;
 
         if (liveThorns.Count > 0)
         {
@@ -916,7 +917,8 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// Success flow. Theme 1 unlock is checked first, then theme 2, then the all-levels-completed
     /// message shown once per theme, and the plain success panel last. The final level of the last
-    /// theme shows the game-over panel only once, guarded by the "GameOver" key.
+    /// theme shows the game-over panel only once, guarded by the "GameOver" key, and the plain
+    /// success panel after that.
     /// </summary>
     public void IFinishSuccess()
     {
@@ -927,7 +929,9 @@ public class GameController : MonoBehaviour
         soundManager.easeOutMainSound(); if (!isGameOver())
         {
             print("################ current theme : " + currentTheme);
-            int tcs = this.GetAllLevelsStarsCount();
+            // This level's saved stars are left out where this run's stars stand in for them, so a
+            // replay counts the level once, at the higher of the two.
+            int tcs = this.GetAllLevelsStarsCount() - Mathf.Min(ThemeLevelManager.getStar(currentTheme, currentLevel), collectedStars.Count);
             print("totalCollectedStarCount :" + tcs.ToString());
             print("collectedStars :" + collectedStars.Count.ToString());
             print("Constants.themeUnlockStarCounts[1]:" + Constants.themeUnlockStarCounts[1].ToString());
@@ -966,6 +970,10 @@ public class GameController : MonoBehaviour
             if (!PlayerPrefs.HasKey("GameOver"))
             {
                 gameOverAttraction();
+            }
+            else
+            {
+                justFinishAttraction();
             }
                 
         }
@@ -1041,6 +1049,7 @@ public class GameController : MonoBehaviour
         gameStatus = false;
         soundManager.PlaySfx("gameFinished");
         PlayerPrefs.SetInt("GameOver", 1);
+        ThemeLevelManager.setStar(currentTheme, currentLevel, collectedStars.Count);
 
     }
 
@@ -1066,9 +1075,9 @@ public class GameController : MonoBehaviour
         print("SuccesStarsActivate");
         int sCount= collectedStars.Count;
         ThemeLevelManager.setStar(currentTheme, currentLevel, sCount);
-        for (int i = 0; i < sCount; i++)
+        for (int i = 0; i < finishPanelStars.Count; i++)
         {
-            finishPanelStars[i].GetComponent<UISprite>().spriteName = "ui_star_on";
+            finishPanelStars[i].GetComponent<UISprite>().spriteName = i < sCount ? "ui_star_on" : "ui_star_off";
         }
 
 

@@ -30,12 +30,9 @@ public class LevelStarObject : MonoBehaviour
         gc = GameObject.Find("GameController").transform.gameObject.GetComponent<GameController>();
         target = GameObject.Find("starsEndPoint");
 
-        // starBodySprite is only assigned when animate was set in the inspector; the touch sound
-        // uses it, so a star placed with animate off throws on pickup.
-        if (animate)
-        {
-            starBodySprite = this.transform;
-        }
+        // The touch sound and the pulse both use starBodySprite, so it is set whether or not
+        // animate was set in the inspector.
+        starBodySprite = this.transform;
 
         animate = false;
     }

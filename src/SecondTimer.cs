@@ -42,10 +42,11 @@ public class SecondTimer : MonoBehaviour
     {
         view.text = "00:00";
         // StopCoroutine by name does not stop coroutines started from an IEnumerator or the
-        // WaitAndDo chain, and minute is not cleared here.
+        // WaitAndDo chain.
         StopCoroutine("timeUpdate");
         print("timer reset");
         second = 0;
+        minute = 0;
     }
 
     public void pause()
@@ -58,14 +59,15 @@ public class SecondTimer : MonoBehaviour
     public void resume()
     {
         active = true;
-        // Calling resume or setActive twice starts two chains, so the count then advances twice
-        // per second.
+        // A pending tick is stopped first, so a second call never starts a second chain.
+        StopAllCoroutines();
         StartCoroutine(timeUpdate(1f));
     }
 
     public void setActive()
     {
         active = true;
+        StopAllCoroutines();
         StartCoroutine(timeUpdate(1f));
     }
 

@@ -108,7 +108,7 @@ public class SoundManager : MonoBehaviour {
 	
 	public void soundFingerEffectDeActive()
 	{
-		if (PlayerPrefs.GetInt("sfx",1) == 1 && fingersoundStatus) {
+		if (fingersoundStatus) {
 			finger.Stop();	
 			fingersoundStatus = false;
 		}

@@ -50,7 +50,7 @@ public class StartPointController : BallonPointBaseObject
             orgForce = __ballon_top.transform.rigidbody.constantForce.force;
         }
 
-        if (ballonIsComing)
+        if (ballonIsComing && col.transform.name == "_ballon_bottom")
         {
             if (__ballon_top.transform.rigidbody.constantForce.force.y != -2f)
             {

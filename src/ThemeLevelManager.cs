@@ -25,13 +25,12 @@ public static class ThemeLevelManager {
 	
 	
 	/// <summary>
-	/// Sets the indexes first, but init(false) overwrites them again from PlayerPrefs once
-	/// "theme_0" exists.
+	/// Seeds or reads progress with init(false) first, so the given indexes are the ones kept.
 	/// </summary>
 	public static void init (int tid,int lid) {
+		init(false);
 		themeIndex = tid;
 		levelIndex = lid;
-		init(false);
 	}
 	/// <summary>
 	/// Passing true wipes every PlayerPrefs key, including those not written by this class, before
@@ -329,8 +328,7 @@ public static class ThemeLevelManager {
 	
 	public static void UnlockNextLevel(int tid) {
 		Dictionary<string,int> o = GetNextLevel(tid);
-		// GetNextLevel always adds the "game_ended" key, so this branch never unlocks anything.
-		if(!o.ContainsKey("game_ended")){
+		if(o["game_ended"] != 1){
 			UnlockLevel(o["themeid"],o["levelid"]);
 		} else {
 			

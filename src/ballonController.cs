@@ -262,8 +262,8 @@ public class BallonController : MonoBehaviour {
 		for(int i = 0; i < top_ropes.Length; i++) {
 			top_ropes[i].gameObject.SetActiveRecursively(true);
 		}
-		// Applies the same downward force that BallonDie uses.
-		balloon_top.constantForce.force = new Vector3(0,-20f,0);
+		// Gives back the normal force in place of the downward one that BallonDie set.
+		balloon_top.constantForce.force = Constants.ballonDefaultCF;
 		left_rope.transform.gameObject.SetActiveRecursively(true);
 		right_rope.transform.gameObject.SetActiveRecursively(true);
 		

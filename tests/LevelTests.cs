@@ -159,7 +159,9 @@ public class LevelTests
 	[Fact]
 	public void J15_CollectedStarsLightTheBoardFromTheLeftAndFlyOff()
 	{
-		Play.Level("theme01_level05");
+		Application.LoadLevel("theme01_level05");
+		Find("star_1").transform.Find("starBody").GetComponent<LevelStarObject>().animate = false;
+		Player.Run(0.1f);
 		Star(3, "_ballon_bottom");
 		Assert.True(Find("star_3").GetComponentsInChildren<AudioSource>()[0].isPlaying);
 		Star(3);
@@ -169,6 +171,7 @@ public class LevelTests
 		Assert.False(Shown("star_3"));
 		Star(1);
 		Assert.Equal("ui_star_on", Sprite("board_star_2"));
+		Assert.True(Find("star_1").GetComponentsInChildren<AudioSource>()[0].isPlaying);
 	}
 
 	// J16 Checkpoints and respawn
@@ -271,8 +274,16 @@ public class LevelTests
 		Assert.False(gc.themeUnlockedPanel.activeSelf);
 		Assert.False(ThemeLevelManager.GetThemeStatus(1));
 
+		// A replay with the same star counts the level once.
 		Click("Button_Replay", 0.5f);
 		Star(1);
+		Land();
+		Player.Run(1);
+		Assert.False(ThemeLevelManager.GetThemeStatus(1));
+
+		Click("Button_Replay", 0.5f);
+		Star(1);
+		Star(2);
 		Land();
 		Player.Run(1);
 		Assert.True(gc.themeUnlockedPanel.activeSelf);
@@ -306,16 +317,22 @@ public class LevelTests
 	public void J17_TheGameOverPanelShowsOnlyTheFirstTimeTheLastLevelIsFinished()
 	{
 		GameController gc = Play.Level("theme03_level20");
+		Star(1);
 		Land();
 		Player.Run(1);
 		Assert.True(gc.gameOverPanel.activeSelf);
+		Assert.Equal(1, ThemeLevelManager.getStar(2, 19));
 		Click("button_gameover", 0.5f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 
 		gc = Play.Level("theme03_level20");
+		Star(1);
+		Star(2);
 		Land();
 		Player.Run(1);
 		Assert.False(gc.gameOverPanel.activeSelf);
+		Assert.True(gc.successTitleLabel.activeSelf);
+		Assert.Equal(2, ThemeLevelManager.getStar(2, 19));
 	}
 
 	// J18 Level fail
@@ -398,6 +415,14 @@ public class LevelTests
 		Assert.False(gc.finishPanel.activeSelf);
 		Assert.True(Shown("Button_Pause"));
 		Assert.Equal(1f, Time.timeScale);
+
+		// After a Replay from the pause, Next on the success panel goes on to the next level.
+		Click("Button_Pause", 0.1f);
+		Click("Button_Replay", 0.5f);
+		Land();
+		Player.Run(1);
+		Click("Button_Next", 1.5f);
+		Assert.Equal("theme01_level06", Application.loadedLevelName);
 	}
 
 	[Fact]

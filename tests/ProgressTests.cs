@@ -30,6 +30,22 @@ public class ProgressTests
 	}
 
 	[Fact]
+	public void UnlockNextLevelByThemeOpensTheLevelAfterTheLastOpenOne()
+	{
+		ThemeLevelManager.init(false);
+		ThemeLevelManager.UnlockNextLevel(0);
+		Assert.True(ThemeLevelManager.GetAllLevels(0)[1].unlocked);
+	}
+
+	[Fact]
+	public void InitWithIndexesKeepsThemOverTheSavedOnes()
+	{
+		ThemeLevelManager.init(1, 5);
+		Assert.Equal(1, ThemeLevelManager.themeIndex);
+		Assert.Equal(5, ThemeLevelManager.levelIndex);
+	}
+
+	[Fact]
 	public void FinishingTheLastLevelOfTheLastThemeEndsTheGame()
 	{
 		ThemeLevelManager.init(false);

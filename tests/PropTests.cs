@@ -381,6 +381,14 @@ public class BallonPartTests
 		Assert.True(gc.gameStatus);
 		Assert.Equal(150, Props.Bottom.rigidbody.drag);
 
+		// An active rope pushes the top away from the contact side, wherever the balloon is.
+		rope.AddComponent<BallonRopeController>().SetController(gc.ballonController);
+		gc.ballonController.transform.position = new Vector3(40, 30, 0);
+		Player.Run(2f);
+		Vector3 velocity = Props.Top.rigidbody.velocity;
+		rope.SendMessage("OnCollisionEnter", Props.Hit(ground, rope.transform.position + Vector3.right));
+		Assert.Equal(velocity + new Vector3(-0.3f, 0, 0), Props.Top.rigidbody.velocity);
+
 		rope.SendMessage("OnCollisionEnter", Props.Hit(Props.OnLayer("thorn", "killer")));
 		Assert.False(gc.gameStatus);
 		Assert.Equal("die", Props.Top.GetComponent<BallonTopController>().faceAnimation.CurrentClip.name);
@@ -627,6 +635,9 @@ public class EffectTests
 		Assert.Equal("01:05", label.text);
 		seconds.reset();
 		Assert.Equal("00:00", label.text);
+		seconds.resume();
+		Player.Frame(1);
+		Assert.Equal("00:01", label.text);
 	}
 
 	[Fact]
