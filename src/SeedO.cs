@@ -16,6 +16,7 @@ public class SeedO : MonoBehaviour {
 	
 	Mesh m;
 	List<Vector3> noktalar_list = new List<Vector3>();
+	Material malzeme;
 	public bool cloneMesh = false;
 	bool umesh = true;
 	int[] backupucgenler;
@@ -42,6 +43,9 @@ public class SeedO : MonoBehaviour {
 		else
 		{
 			CreateAllJoints();
+			// Hand-placed points are not the source mesh's vertices, so updateMesh must not
+			// rewrite that mesh from them.
+			umesh = false;
 		}
 		
 	}
@@ -275,9 +279,13 @@ public class SeedO : MonoBehaviour {
 		m.RecalculateNormals();
 		m.RecalculateBounds();
 		m.Optimize();
-		// This makes a new Material every frame it is called.
-		transform.renderer.material = new Material(Shader.Find("Unlit/Colored 2Sides"));
-		transform.renderer.material.color = Color.green;
+		// The material is made once, on the first call; a new one each frame would never be freed.
+		if (malzeme == null)
+		{
+			malzeme = new Material(Shader.Find("Unlit/Colored 2Sides"));
+			transform.renderer.material = malzeme;
+			transform.renderer.material.color = Color.green;
+		}
 		
 		if (saveMesh) 
 		{

@@ -21,6 +21,7 @@ public class jellyMesh : MonoBehaviour {
 	float currentAngle;
 	int sayi = 6;
 	List<Vector3> noktalar_list = new List<Vector3>();
+	Material malzeme;
 	public Vector3 positioner = new Vector3(0f,2,0f);
 	void Start(){
 
@@ -154,8 +155,11 @@ public class jellyMesh : MonoBehaviour {
 		mesh.RecalculateBounds();
 		mesh.Optimize();
 		
-		transform.renderer.material = new Material(Shader.Find("Unlit/Colored 2Sides"));
-		transform.renderer.material.color =Color.green;
+		if(malzeme == null){
+			malzeme = new Material(Shader.Find("Unlit/Colored 2Sides"));
+			transform.renderer.material = malzeme;
+			transform.renderer.material.color =Color.green;
+		}
 	}
 	void FormatJointPeripheralNodes(SpringJoint joint){
 		joint.anchor = Vector3.zero;

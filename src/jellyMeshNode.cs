@@ -22,13 +22,17 @@ public class jellyMeshNode : MonoBehaviour {
 					force+= 0.09f;
 					if(force > 2)
 						force = 2;
-										this.transform.rigidbody.AddForce (-direction * force + centralNode.transform.position); 
+										this.transform.rigidbody.AddForce (-direction * force); 
 					print("fdfd "+ force.ToString());
 					// force only equals 2 through the clamp above, after about 23 held frames (23
-					// × 0.09 = 2.07, clamped to 2); then the joint is released.
+					// × 0.09 = 2.07, clamped to 2); then the joint is destroyed (one left with no
+					// connected body would pin the node to the world) and the node may stick again.
 					if(force == 2)
 					{
 						this.transform.gameObject.GetComponent<FixedJoint>().connectedBody = null;
+						Destroy(this.transform.gameObject.GetComponent<FixedJoint>());
+						isSticking = false;
+						force = 0;
 						stickedObjectRB.AddForce(Vector3.up*0.1f);
 					}
 
@@ -48,8 +52,8 @@ public class jellyMeshNode : MonoBehaviour {
 		{
 
 
-			// The !isSticking check keeps each node to one FixedJoint; nothing here clears the
-			// flag.
+			// The !isSticking check keeps each node to one FixedJoint; a held pull that removes the
+			// joint clears the flag.
 			isSticking = true;
 			this.transform.gameObject.AddComponent("FixedJoint");
 			this.transform.GetComponent<FixedJoint>().connectedBody = collision.rigidbody;	

@@ -15,6 +15,7 @@ public class mesh : MonoBehaviour {
 	static float peripheralNodesSpring = 50;
 	public int sayi = 6;
 	public List<Vector3> noktalar_list = new List<Vector3>();
+	Material malzeme;
 	public Vector3 positioner = new Vector3(0,2,0);
 	public float currentAngle = 0;
 	
@@ -141,8 +142,12 @@ public class mesh : MonoBehaviour {
 		mesh.RecalculateBounds();
 		mesh.Optimize();
 
-		GetComponent<Renderer>().material = new Material(Shader.Find ("Transparent/Diffuse"));
-		GetComponent<Renderer>().material.color = Color.green;
+		if(malzeme == null)
+		{
+			malzeme = new Material(Shader.Find ("Transparent/Diffuse"));
+			GetComponent<Renderer>().material = malzeme;
+			GetComponent<Renderer>().material.color = Color.green;
+		}
 		
 		
 	}

@@ -482,6 +482,14 @@ public class SoftBodyTests
 		SeedOpt opt = Body<SeedOpt>();
 		opt.centerObj = Node(0, 0);
 		opt.points = Enumerable.Range(0, 6).Select(i => Node(Mathf.Sin(i), Mathf.Cos(i))).ToList();
+		GameObject plane = Props.Obj("plane");
+		plane.AddComponent<Geometry>();
+		SeedO hand = Body<SeedO>();
+		hand.meshObject = plane;
+		hand.centerObj = Node(0, 0);
+		hand.points = Enumerable.Range(0, 3).Select(i => Node(Mathf.Sin(2 * i), Mathf.Cos(2 * i))).ToList();
+		Props.Frame();
+		Material[] drawn = { blob.renderer.material, jelly.renderer.material, hand.renderer.material };
 		Props.Frame();
 
 		AssertRing(seed.centralNode, seed.peripheralNodes, 20);
@@ -489,6 +497,9 @@ public class SoftBodyTests
 		AssertRing(blob.centralNode, blob.peripheralNodes, 20);
 		AssertRing(jelly.centralNode, jelly.peripheralNodes, 20);
 		AssertRing(opt.centerObj, opt.points, 6);
+		AssertRing(hand.centerObj, hand.points, 3);
+		Assert.Equal(4, plane.GetComponent<MeshFilter>().mesh.vertices.Length);
+		Assert.True(drawn.SequenceEqual(new[] { blob.renderer.material, jelly.renderer.material, hand.renderer.material }));
 		Assert.Same(jelly.centralNode.rigidbody, anchor.GetComponent<FixedJoint>().connectedBody);
 		Assert.All(jelly.peripheralNodes, n => Assert.Same(jelly.centralNode, n.GetComponent<jellyMeshNode>().centralNode));
 		Assert.Equal(60, jelly.GetComponent<MeshFilter>().mesh.triangles.Length);
@@ -539,10 +550,13 @@ public class SoftBodyTests
 		Input.SetMouseButton(0, true);
 		Player.Run(0.3f);
 		Rigidbody heldAfter18Frames = joint.connectedBody;
+		float pushAfter18Frames = node.rigidbody.velocity.y;
 		Player.Run(0.1f);
 		Input.SetMouseButton(0, false);
 		Assert.Same(bottom.rigidbody, heldAfter18Frames);
+		Assert.True(pushAfter18Frames > 0);
 		Assert.Null(joint.connectedBody);
+		Assert.Null(node.GetComponent<FixedJoint>());
 		Assert.True(bottom.rigidbody.velocity.y > 0);
 	}
 }
