@@ -42,9 +42,9 @@ public class cast : MonoBehaviour {
 		// second.
 		if(Input.GetMouseButtonDown(0) && !ho)
 		{
-			// Passes the object's z as the depth, which matches a world point only when the
-			// camera's distance from that plane is the same.
-			dd = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,transform.position.z));
+			// The depth is the object's distance from the camera, so the clicked point lies on the
+			// object's own plane.
+			dd = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,transform.position.z - Camera.main.transform.position.z));
 			transform.position = dd;
 			ho = true;
 		}

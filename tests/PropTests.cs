@@ -571,6 +571,7 @@ public class EffectTests
 		GameObject cameraObject = Props.Obj("Main Camera");
 		cameraObject.tag = "MainCamera";
 		cameraObject.AddComponent<Camera>();
+		cameraObject.transform.position = new Vector3(0, 0, -10);
 		var spin = Props.Obj("spin").AddComponent<CFX2_AutoRotate>();
 		var randomDir = Props.Obj("randomDir").AddComponent<CFX_Demo_RandomDir>();
 		var drift = Props.Obj("drift").AddComponent<CFX_Demo_RandomDirectionTranslate>();
@@ -604,6 +605,7 @@ public class EffectTests
 		Assert.Equal(20 * t, scanner.transform.position.x, 3);
 		Assert.Equal(270, look.transform.eulerAngles.z, 3);
 		Assert.Equal(5 + 1.7f * t, caster.transform.position.x, 3);
+		Assert.Equal(0, caster.transform.position.z);
 	}
 
 	[Fact]

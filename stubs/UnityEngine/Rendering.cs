@@ -72,7 +72,7 @@ namespace UnityEngine
 		{
 			float unit = 2 * orthographicSize / Screen.height;
 			Vector3 c = transform.position;
-			return new Vector3(c.x + (p.x - Screen.width / 2f) * unit, c.y + (p.y - Screen.height / 2f) * unit, p.z);
+			return new Vector3(c.x + (p.x - Screen.width / 2f) * unit, c.y + (p.y - Screen.height / 2f) * unit, c.z + p.z);
 		}
 		public Ray ScreenPointToRay(Vector3 p)
 		{
