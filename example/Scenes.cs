@@ -78,7 +78,8 @@ public static class Scenes
 		}
 		Resources.Register("LevelButton", button);
 
-		Prefab("GasLeak", typeof(FingerStampController));
+		GameObject gasLeak = Prefab("GasLeak", typeof(FingerStampController));
+		gasLeak.GetComponent<FingerStampController>().izMesh = Obj("izMesh", gasLeak).AddComponent<MeshRenderer>();
 		Prefab("AirBullet", typeof(MeshRenderer), typeof(SphereCollider), typeof(AirFlowerControllerBulletPrefab));
 		Prefab("BatSleepCollider", typeof(BoxCollider));
 		Prefab("candy_bullet", typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(ConstantForce), typeof(CandyBulletController), typeof(CandyLawBulletController));
@@ -373,7 +374,8 @@ public static class Scenes
 		Button("Button_SkipTutorial", t.tutorialPanel, container, "ButtonsOnClickListener");
 		// The gas effect shown at the finger point while the hand pushes.
 		gc.ballonController.fingerStampStatus = true;
-		Obj("GasLeak", container).AddComponent<FingerStampController>();
+		GameObject stamp = Obj("GasLeak", container);
+		stamp.AddComponent<FingerStampController>().izMesh = Obj("izMesh", stamp).AddComponent<MeshRenderer>();
 	}
 
 	/// <summary>A hint bubble: the bubble, its localized label and the trigger that shows it.</summary>

@@ -28,6 +28,7 @@ public class FingerStampController : MonoBehaviour {
 		transform.eulerAngles=new Vector3(0,0,((Mathf.Atan2(balonObject.transform.position.x - transform.position.x, balonObject.transform.position.y - transform.position.y))*-180)/Mathf.PI);
 		
 	
+		startupColor=izMesh.renderer.material.GetColor("_TintColor");
 		enableGizmo();
 	}
 	
@@ -49,7 +50,6 @@ public class FingerStampController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        effectEnable=false;
 		if(effectEnable)
 		{
 			izMesh.transform.localScale=Vector3.Lerp(izMesh.transform.localScale,new Vector3(scaleFactor,izMesh.transform.localScale.y,scaleFactor),3.1f*Time.deltaTime);

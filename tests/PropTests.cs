@@ -641,6 +641,11 @@ public class EffectTests
 		Input.touches.Clear();
 		Props.Frame();
 		Assert.Equal(90, GameObject.Find("GasLeak(Clone)").transform.eulerAngles.z, 1);
+		// The stamp goes on turning to face the balloon.
+		Transform stamp = GameObject.Find("GasLeak(Clone)").transform;
+		Props.Top.transform.position = stamp.position + Vector3.up * 3;
+		Props.Frame();
+		Assert.Equal(0, stamp.eulerAngles.z, 1);
 
 		GameObject trailObject = Props.Obj("fingerTrail");
 		var trail = trailObject.AddComponent<FingerTrailController>();
