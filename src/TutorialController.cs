@@ -272,6 +272,7 @@ public class TutorialController : MonoBehaviour {
         gesture.SetActiveRecursively(false);      
         fingerPoint.SetActiveRecursively(false);
         gamecontroller.ballonController.cleanManForce();
+        gamecontroller.soundManager.soundFingerEffectDeActive();
         forceStatus = false;
         gamecontroller.UnLockBallon();
         gamecontroller.gameStatus = true;

@@ -482,6 +482,16 @@ public class LevelTests
 		Assert.False(Shown("Tutorial"));
 	}
 
+	[Fact]
+	public void J20_SkippingDuringThePushStopsTheFingerSound()
+	{
+		GameController gc = Play.Level("theme01_level01");
+		Player.Run(12);
+		Assert.True(gc.soundManager.finger.isPlaying);
+		Click("Button_SkipTutorial", 0.5f);
+		Assert.False(gc.soundManager.finger.isPlaying);
+	}
+
 	// J21 Obstacle hints
 
 	[Fact]
