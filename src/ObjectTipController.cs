@@ -61,8 +61,7 @@ public class ObjectTipController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns null rather than an empty list when nothing is on the layer. Callers that loop over
-    /// the result must be ready for that.
+    /// Returns an empty list when nothing is on the layer, so callers can loop over the result.
     /// </summary>
     private List<GameObject> FindGameObjectsWithLayer(int layer)
     {
@@ -77,7 +76,7 @@ public class ObjectTipController : MonoBehaviour {
         }
         if (goList.Count == 0)
         {
-            return null;
+            return goList;
         }
         return goList;
     }
@@ -137,7 +136,7 @@ public class ObjectTipController : MonoBehaviour {
             Debug.Log(scales[(int)ObjectType]);
             Holoville.HOTween.HOTween.To(ballonGO.transform, .5f,
                                           new Holoville.HOTween.TweenParms().Prop("localScale",
-                                                                                    new Vector3(9.738544f,7.082577f,24.32275f)).
+                                                                                    scales[(int)ObjectType]).
                                           Ease(Holoville.HOTween.EaseType.EaseOutSine).
                                           OnComplete(enableLabel));
             showing = true;

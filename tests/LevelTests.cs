@@ -529,6 +529,14 @@ public class LevelTests
 		Scenes.Tip("tip_spike", null, new Vector3(6, 4, 0));
 		Player.Frame(1f / 60);
 		Assert.False(Shown("Tip_tip_spike"));
+
+		// An alert hint in a level with no hazard shows all the same.
+		tip = Scenes.Tip("tip_lone", null, new Vector3(6, 4, 0));
+		tip.obstacleAlert = true;
+		Player.Frame(1f / 60);
+		tip.Ttrigger.SendMessage("OnTriggerEnter", Find("_ballon_bottom").collider);
+		Player.Run(1);
+		Assert.True(tip.label.enabled);
 	}
 
 	// J22 Sound
