@@ -116,19 +116,18 @@ public class CustomDragMenu : MonoBehaviour
 		GameObject e = gff;
 		print("ortalasin :" +e.gameObject.name);
 
-		// Keyed by the target's name, so any name other than World_1 to World_3 throws. The fixed
-		// 1120 matches 2*offsetW only when offsetW is 560.
+		// Keyed by the target's name, so any name other than World_1 to World_3 throws.
 		Dictionary<string,List<Vector3>> hareketYon = new Dictionary<string, List<Vector3>>();
 		
 		hareketYon.Add("World_1", 						new List<Vector3>{	new Vector3(0f,0f,0f),
 																			new Vector3(offsetW,0f,0f),
-																			new Vector3(1120f,0f,0f)});
+																			new Vector3(offsetW*2,0f,0f)});
 																		
 		hareketYon.Add("World_2",					new List<Vector3>{	new Vector3(-offsetW,0f,0f),
 																			new Vector3(0f,0f,0f),
 																			new Vector3(offsetW,0f,0f)});
 		
-		hareketYon.Add("World_3", 					new List<Vector3>{	new Vector3(-1120f,0f,0f),
+		hareketYon.Add("World_3", 					new List<Vector3>{	new Vector3(-offsetW*2,0f,0f),
 																			new Vector3(-offsetW,0f,0f),
 																			new Vector3(0f,0f,0f)});
 		
@@ -349,8 +348,7 @@ public class CustomDragMenu : MonoBehaviour
 				bosV.x = dragableObj3.transform.localPosition.x - offsetW;
 				dragableObj2.transform.localPosition = bosV;
 		
-				// This equals 2*offsetW only when offsetW is 560.
-				bosV.x = dragableObj3.transform.localPosition.x - 1120f;
+				bosV.x = dragableObj3.transform.localPosition.x - offsetW*2;
 				dragableObj1.transform.localPosition = bosV;
 			}
 			

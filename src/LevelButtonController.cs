@@ -49,7 +49,7 @@ public class LevelButtonController : MonoBehaviour {
 		else{
 			foreach(UISprite s in stars) {s.transform.gameObject.SetActiveRecursively(false);}
 			foreach(UISprite s in starsBallons) {s.transform.gameObject.SetActiveRecursively(false);}
-			label.color = new Color(232,232,232,100);
+			label.color = new Color(232f/255f,232f/255f,232f/255f,100f/255f);
 		}
 	}
 

@@ -6,8 +6,8 @@ public class MainMenuAnimation : MonoBehaviour {
 	public MainMenuBallon balon;
 	public GameObject targetButton ;
 	/// <summary>
-	/// Random.Range with int arguments excludes its upper bound, so the last entry of each list is
-	/// never picked.
+	/// Random.Range with int arguments excludes its upper bound, so passing the list's count lets
+	/// every entry be picked.
 	/// </summary>
 	List< float> ballonAttackForces = new List<float>(new float[]{3.2f,2.4f,4.6f,4.9f,5.8f,6.6f,2.0f});
 	List< float> buttonAttackForces = new List<float>(new float[]{1.2f,1.4f,2.6f,3.9f,1.8f,0.6f,1.0f});
@@ -34,12 +34,12 @@ public class MainMenuAnimation : MonoBehaviour {
 	}
 	void poke() {
 		if(pokeStatus){
-			transform.rigidbody.AddForce(Vector3.Normalize(new Vector3(targetButton.transform.position.x, targetButton.transform.position.y,transform.position.z) - transform.position) * ballonAttackForces[Random.Range(0,ballonAttackForces.Count-1)] , ForceMode.Acceleration);
+			transform.rigidbody.AddForce(Vector3.Normalize(new Vector3(targetButton.transform.position.x, targetButton.transform.position.y,transform.position.z) - transform.position) * ballonAttackForces[Random.Range(0,ballonAttackForces.Count)] , ForceMode.Acceleration);
 			
 		} 
 			// Reschedules itself even while pokeStatus is false, so the loop keeps running once
-			// started. With the exclusive upper bound, the delay is always 1.0.
-			Invoke("poke",attackTimes[Random.Range(0,attackTimes.Count-1)]);
+			// started. The delay is 1.0 or 1.4.
+			Invoke("poke",attackTimes[Random.Range(0,attackTimes.Count)]);
 	}
 
 	void OnCollisionEnter (Collision c){

@@ -645,7 +645,7 @@ public class MainMenuController : MonoBehaviour {
 			levelListBtnPrev.SetActiveRecursively(false);
 						
 			
-			GameObject dob=new GameObject();
+			GameObject dob=null;
 						
 			for(int olm=1;olm<ThemeLevelManager.getLevelsTotalPageCount(currentTheme)-1;olm++)
 			{

@@ -596,7 +596,7 @@ public class MenuTests
 		top.SendMessage("ballonIsCame");
 		float pushed = balloon.balloon_top.velocity.x;
 		Assert.True(balloon.borders.activeSelf && pushed < 0);
-		Player.Run(1.05f);
+		Player.Run(1.45f);
 		Assert.True(balloon.balloon_top.velocity.x > pushed);
 	}
 
