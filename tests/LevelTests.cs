@@ -507,6 +507,16 @@ public class LevelTests
 		Assert.False(Shown("Tutorial"));
 	}
 
+	[Fact]
+	public void J20_SkippingDuringThePushStopsTheFingerSound()
+	{
+		GameController gc = Play.Level("theme01_level01");
+		Player.Run(12);
+		Assert.True(gc.soundManager.finger.isPlaying);
+		Click("Button_SkipTutorial", 0.5f);
+		Assert.False(gc.soundManager.finger.isPlaying);
+	}
+
 	// J21 Obstacle hints
 
 	[Fact]
@@ -544,6 +554,14 @@ public class LevelTests
 		Scenes.Tip("tip_spike", null, new Vector3(6, 4, 0));
 		Player.Frame(1f / 60);
 		Assert.False(Shown("Tip_tip_spike"));
+
+		// An alert hint in a level with no hazard shows all the same.
+		tip = Scenes.Tip("tip_lone", null, new Vector3(6, 4, 0));
+		tip.obstacleAlert = true;
+		Player.Frame(1f / 60);
+		tip.Ttrigger.SendMessage("OnTriggerEnter", Find("_ballon_bottom").collider);
+		Player.Run(1);
+		Assert.True(tip.label.enabled);
 	}
 
 	// J22 Sound
