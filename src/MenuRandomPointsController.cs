@@ -40,9 +40,8 @@ public class MenuRandomPointsController : MonoBehaviour {
 		break;
 		case 1:
 			print ("go");
-			// The exclusive upper bound means the last registered client is never chosen. With a
-			// single client, the count minus one is 0 and it throws.
-			goo(clients[Random.Range(0,clients.Count-1)].transform.gameObject);
+			// The upper bound is exclusive, so every registered client can be chosen.
+			goo(clients[Random.Range(0,clients.Count)].transform.gameObject);
 		break;
 		};
 	}

@@ -601,7 +601,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J12_TheBalloonTopReachingAPointSendsItTowardTheFirstPoint()
+	public void J12_TheBalloonTopReachingAPointSendsItTowardARegisteredPoint()
 	{
 		var points = new GameObject("MenuRandomPoints").AddComponent<MenuRandomPointsController>();
 		GameObject top = Scenes.Obj("__ballon_top", null);
@@ -621,6 +621,6 @@ public class MenuTests
 		Assert.True(points.isGoing);
 		Player.Run(0.5f);
 		Vector3 now = top.transform.position;
-		Assert.True(now.x > 2 && now.x < 5 && now.y > 0.8f && now.y < 2, now.ToString());
+		Assert.True(Mathf.Abs(now.x) > 2 && Mathf.Abs(now.x) < 5 && now.y > 0.8f && now.y < 2, now.ToString());
 	}
 }
