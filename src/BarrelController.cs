@@ -49,8 +49,8 @@ public class BarrelController : MonoBehaviour {
 		Vector3 ballondirection=new Vector3(transform.position.x,transform.position.y,BallonTop.transform.position.z);
 		// The barrel position is flattened to the balloon's z so the push stays in the 2D plane.
 		triggerDirection =  Vector3.Normalize(ballondirection- BallonTop.transform.position);
-		// The impulse scales with Time.deltaTime, so the push strength depends on the frame rate.
-		BallonTop.rigidbody.AddForce(-(triggerDirection*windMagnitude * Time.deltaTime), ForceMode.Impulse);
+		// One impulse of windMagnitude, whatever the frame rate.
+		BallonTop.rigidbody.AddForce(-(triggerDirection*windMagnitude), ForceMode.Impulse);
 
 	}
 	/// <summary>

@@ -184,6 +184,7 @@ public class BatController : MonoBehaviour {
 		batBodySprite.transform.position=batStartPos;
 		batBodyAnimation.Play("bat_sleep");
 		batIsFlying=false;
+		enableDistanceCalc=false;
 		lastPosActivated=false;
 		batBodySprite.transform.localRotation=batStartRot;
 		if(activator!=null){

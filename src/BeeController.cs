@@ -211,6 +211,7 @@ public class BeeController : MonoBehaviour
         Invoke("activeBeeRigidbody", 1f);
 
         beeIsFlying = false;
+        enableDistanceCalc = false;
 
         beeBodyAnimation.Stop();
         beeBodySprite.rigidbody.isKinematic = true;

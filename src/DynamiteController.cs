@@ -75,9 +75,8 @@ public class DynamiteController : MonoBehaviour {
 		// Pointing from the balloon to the dynamite, the impulse length is 5*13=65 away from it,
 		// whatever the distance.
 		float t = Mathf.Atan2(transform.position.x - BallonTop.transform.position.x, transform.position.y - BallonTop.transform.position.y);
-		// The z of the vector comes from the dynamite's world z, so the push also has a depth
-		// part.
-		Vector3 v = new Vector3(Mathf.Sin(t) * a, Mathf.Cos(t) * a, transform.position.z);
+		// The z of the vector is 0, so the push stays in the balloon's plane.
+		Vector3 v = new Vector3(Mathf.Sin(t) * a, Mathf.Cos(t) * a, 0);
 		BallonTop.rigidbody.AddForce(-v*13f,ForceMode.Impulse);
 		// Stones only fall when withStones is set; until then they stay kinematic.
 		if(withStones){

@@ -137,6 +137,28 @@ public class HazardTests
 		Assert.Equal("bat_awake", Clip(bat.batBodyAnimation));
 	}
 
+	[Fact]
+	public void J25_ABatPutBackByReplayNoLongerDrivesTheBatSound()
+	{
+		BatActivator activator, other; BatWayPointController[] points, otherPoints;
+		Bat(out activator, out points);
+		BatController second = Bat(out other, out otherPoints);
+		Transform body = second.batBodySprite.transform;
+		Enter(activator, top);
+		Player.Run(0.5f);
+		Replay();
+
+		// The other bat flies its whole path; its last waypoint ends the sound.
+		Enter(other, top);
+		second.batBodySprite.SetSprite("bat_awake_4");
+		Player.Run(1.5f);
+		Enter(otherPoints[0], body.gameObject);
+		Player.Run(1.5f);
+		Enter(otherPoints[1], body.gameObject);
+		Player.Run(0.2f);
+		Assert.False(sound.batSound.isPlaying);
+	}
+
 	// J26 Bee
 
 	BeeController Bee(out BeeActivator activator, out BeeWayPointController[] points)
@@ -210,6 +232,27 @@ public class HazardTests
 		Assert.True(body.activeSelf);
 	}
 
+	[Fact]
+	public void J26_ABeePutBackByReplayNoLongerDrivesTheBeeSound()
+	{
+		BeeActivator activator, other; BeeWayPointController[] points, otherPoints;
+		Bee(out activator, out points);
+		BeeController second = Bee(out other, out otherPoints);
+		GameObject body = second.beeBodySprite.gameObject;
+		Enter(activator, top);
+		Player.Run(0.5f);
+		Replay();
+
+		// The other bee flies its whole path; its last waypoint ends the sound.
+		Enter(other, top);
+		Player.Run(1.5f);
+		Enter(otherPoints[0], body);
+		Player.Run(1.5f);
+		Enter(otherPoints[1], body);
+		Player.Run(0.2f);
+		Assert.False(sound.beeSound.isPlaying);
+	}
+
 	// J27 Spider
 
 	[Fact]
@@ -270,6 +313,7 @@ public class HazardTests
 		barrel.barrelBodySprite.SetSprite("dynamite_explosion_4");
 		Assert.False(barrel.barrelBody.activeSelf);
 		AssertPushedAwayFrom(root, velocity);
+		Assert.Equal(barrel.windMagnitude / top.rigidbody.mass, (top.rigidbody.velocity - velocity).magnitude, 3);
 
 		Replay();
 		Assert.True(barrel.barrelBody.activeSelf);
@@ -286,6 +330,7 @@ public class HazardTests
 	public void J29_DynamiteLitAfterItsDelayBlowsPushesTheBalloonAwayAndDropsItsRocks()
 	{
 		GameObject root = At("22_dynamite_type_b", null, -3, 4);
+		root.transform.position = new Vector3(-3, 4, 1); // a unit behind the balloon's plane
 		var dynamite = root.AddComponent<DynamiteController>();
 		dynamite.dynamiteBody = Body(root, "killer");
 		dynamite.dynamiteBodySprite = dynamite.dynamiteBody.GetComponent<tk2dSprite>();
