@@ -121,7 +121,9 @@ public class AirAreaBallonController : MonoBehaviour
 		countDownTimer.transform.animation.Play("count_down_container_in");
 		isCountDownActive = true;
 
-		// Starts the one-second tick chain that counts downTime down.
+		// Ends a tick chain still pending from an earlier countdown, then starts the one-second
+		// tick chain that counts downTime down.
+		StopAllCoroutines();
 		StartCoroutine(WaitAndDo(1f, decrease));
 	}
 

@@ -194,6 +194,7 @@ public class BeeController : MonoBehaviour
     {
         print("BatInvisible");
         beeBodyAnimation.Play("bee_1_fly_left");
+        beeBodySprite.GetComponent<MeshRenderer>().enabled = false;
         enableDistanceCalc = false;
         soundManager.disableBeeEffect();
     }

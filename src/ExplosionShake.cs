@@ -38,6 +38,11 @@ public class ExplosionShake : MonoBehaviour
 				originRotation.w + Random.Range(-shake_intensity,shake_intensity)*.2f);
 			// 0.1 falls by 0.005 each frame, so a shake lasts about 20 frames.
 			shake_intensity -= shake_decay;
+			// The last frame puts the camera back to its origin pose.
+			if(shake_intensity <= 0){
+				camera.transform.position = originPosition;
+				camera.transform.rotation = originRotation;
+			}
 		}
 	}
 	

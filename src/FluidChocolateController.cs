@@ -55,7 +55,7 @@ public class FluidChocolateController : MonoBehaviour
         else
 	    {
 	        GameObject _body = (GameObject) Instantiate(Resources.Load("chocolate_drop", typeof (GameObject)),
-	                                                    new Vector3(spawnPoint_2.position.x, spawnPoint_2.position.y, spawnPoint_1.position.z + 0.3f), Quaternion.identity);
+	                                                    new Vector3(spawnPoint_2.position.x, spawnPoint_2.position.y, spawnPoint_2.position.z + 0.3f), Quaternion.identity);
 	        _body.rigidbody.isKinematic = false;
 	        _body.transform.parent = transform;
 	        _body.GetComponent<ChocolatteDropController>().destroyWait = destroyWait;

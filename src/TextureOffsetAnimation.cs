@@ -21,7 +21,8 @@ public class TextureOffsetAnimation : MonoBehaviour
 
     void Update()
     {
-            // rate grows unbounded in magnitude; scroll runs regardless of the on flag.
+            // rate grows unbounded in magnitude; scroll runs only while the on flag is set.
+            if (!on) return;
             rate -= scrollSpeed * Time.deltaTime;
             _material.mainTextureOffset = new Vector2(rate, 0);
     }

@@ -35,8 +35,7 @@ public class ThornEffectController : MonoBehaviour {
 		// outline effect kontrol
 		if(effectStatus){
 			// Alternates phases: grow, hold for effectProcessWait, shrink, wait for
-			// effectLoopWait, then repeat. effectBehaviour is never read, so once and continuous
-			// behave alike.
+			// effectLoopWait, then repeat. A once effect stops after its first shrink.
 			if(!effectPhase){ // outline normal
 				if(lastEffectActionTime < Time.time){
 					
@@ -50,6 +49,7 @@ public class ThornEffectController : MonoBehaviour {
 					outline.transform.animation.Play("thorn_outline_down");
 					effectPhase = false;
 					lastEffectActionTime = Time.time + effectLoopWait;
+					if(effectBehaviour == EeffectType.once) effectStatus = false;
 				}
 			}
 		}

@@ -35,9 +35,8 @@ public class liveSugarRodControllerB : MonoBehaviour
 
     public void WakeUp()
     {
-        // The first leg completes into yukari, which tweens to endPoint again, so the body reaches
-        // endPoint twice before the first return.
-        HOTween.To(body.transform, speed, new TweenParms().Prop("position", endPoint.transform.position ).OnComplete(new TweenDelegate.TweenCallback(yukari)));
+        // The first leg completes into asagi, which brings the body back to startPoint.
+        HOTween.To(body.transform, speed, new TweenParms().Prop("position", endPoint.transform.position ).OnComplete(new TweenDelegate.TweenCallback(asagi)));
     }
 
 }
