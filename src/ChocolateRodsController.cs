@@ -36,7 +36,8 @@ public class ChocolateRodsController : MonoBehaviour
     public void ResetComponent()
     {
         print("ResetComponent chocolate rods controller");
-        // Only the position is restored; a tween still running is not stopped here.
+        // A slide still running is stopped first, so it cannot carry the body on to the stop point.
+        HOTween.Kill(body.transform);
         body.transform.position = bodyStartPoint;
     }
 }

@@ -72,6 +72,12 @@ namespace Holoville.HOTween
 			tweens.Add(new Tween { target = target, duration = duration, parms = parms });
 		}
 
+		/// <summary>Drops the running tweens of the target, with no OnComplete; returns how many.</summary>
+		public static int Kill(object target)
+		{
+			return tweens.RemoveAll(t => t.target == target);
+		}
+
 		static void Advance(float dt)
 		{
 			foreach (Tween t in tweens.ToArray())
