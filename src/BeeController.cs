@@ -213,6 +213,7 @@ public class BeeController : MonoBehaviour
 
         beeIsFlying = false;
         enableDistanceCalc = false;
+        soundManager.disableBeeEffect();
 
         beeBodyAnimation.Stop();
         beeBodySprite.rigidbody.isKinematic = true;

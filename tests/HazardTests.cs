@@ -223,6 +223,7 @@ public class HazardTests
 		Player.Run(0.5f);
 
 		Replay();
+		Assert.False(sound.beeSound.isPlaying);
 		Assert.False(body.activeSelf);
 		Assert.Equal(start, body.transform.position);
 		Assert.True(body.rigidbody.isKinematic);
