@@ -194,6 +194,7 @@ public class BeeController : MonoBehaviour
     {
         print("BatInvisible");
         beeBodyAnimation.Play("bee_1_fly_left");
+        beeBodySprite.GetComponent<MeshRenderer>().enabled = false;
         enableDistanceCalc = false;
         soundManager.disableBeeEffect();
     }
@@ -211,6 +212,8 @@ public class BeeController : MonoBehaviour
         Invoke("activeBeeRigidbody", 1f);
 
         beeIsFlying = false;
+        enableDistanceCalc = false;
+        soundManager.disableBeeEffect();
 
         beeBodyAnimation.Stop();
         beeBodySprite.rigidbody.isKinematic = true;
