@@ -77,6 +77,8 @@ public class liveSugarRodController : MonoBehaviour
     public void ResetComponent()
     {
         print("ResetComponent liveSugarRodController");
+        // A swing still running is stopped first, so it cannot carry the body on to the end point.
+        HOTween.Kill(body.transform);
         body.transform.localRotation = Quaternion.Euler(  bodyStartupRotation.x ,bodyStartupRotation.y , bodyStartupRotation.z );
         body.transform.position = bodyStartupPosition;
     }
