@@ -72,10 +72,10 @@ namespace Holoville.HOTween
 			tweens.Add(new Tween { target = target, duration = duration, parms = parms });
 		}
 
-		/// <summary>Drops the running tweens of the target, with no OnComplete; returns how many.</summary>
-		public static int Kill(object target)
+		/// <summary>Drops the running tweens of the target, with no OnComplete.</summary>
+		public static void Kill(object target)
 		{
-			return tweens.RemoveAll(t => t.target == target);
+			tweens.RemoveAll(t => t.target == target);
 		}
 
 		static void Advance(float dt)
