@@ -342,7 +342,7 @@ public class GameController : MonoBehaviour
 
         // Scene names are expected as "themeN_levelM"; both numbers are 1-based in the name and
         // stored 0-based, e.g. "theme2_level5" gives currentTheme 1 and currentLevel 4.
-        string[] spará =   Application.loadedLevelName.Split('_');
+        string[] numbers =   Application.loadedLevelName.Split('_');
 
 
 
@@ -350,8 +350,8 @@ public class GameController : MonoBehaviour
         // fixed indices.
         if (!Application.loadedLevelName.StartsWith("sablon"))
         {
-            themestring = spará[0].ToString().Replace("theme", string.Empty);
-            levelstring = spará[1].ToString().Replace("level", string.Empty);
+            themestring = numbers[0].ToString().Replace("theme", string.Empty);
+            levelstring = numbers[1].ToString().Replace("level", string.Empty);
             // int.Parse throws if the name part is not numeric, so any non-"sablon" scene must
             // follow the naming pattern.
             currentLevel = int.Parse(levelstring);
