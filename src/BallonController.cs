@@ -199,10 +199,10 @@ public class BallonController : MonoBehaviour {
 					Vector3 fingerPosition = (Vector3) _t.position;
 					fingerPosition.z = 8f;
 					Vector3 fingerV3 = Camera.main.ScreenToWorldPoint(fingerPosition);
-					GameObject gmx = Instantiate(Resources.Load("GasLeak"), new Vector3(fingerV3.x,fingerV3.y, -2), Quaternion.identity) as GameObject;
+					GameObject gasLeak = Instantiate(Resources.Load("GasLeak"), new Vector3(fingerV3.x,fingerV3.y, -2), Quaternion.identity) as GameObject;
 					// Each finger id is tracked once, so move and release can find its effect.
 					if(!fingers.ContainsKey(_t.fingerId)){
-						fingers.Add(_t.fingerId,gmx);
+						fingers.Add(_t.fingerId,gasLeak);
 					}
 					gameController.soundManager.soundFingerEffectActive();
 				}
@@ -355,8 +355,8 @@ public class BallonController : MonoBehaviour {
 	/// </summary>
 	public void forceChange(Dictionary<string,object> message){
 		float strength = ((float)message["strength"]);
-		Vector3 podt = ((Vector3) message["vector"]);
-		BallonTop.rigidbody.AddForce(Vector3.Normalize(podt - BallonTop.transform.position) * strength * Time.deltaTime);
+		Vector3 target = ((Vector3) message["vector"]);
+		BallonTop.rigidbody.AddForce(Vector3.Normalize(target - BallonTop.transform.position) * strength * Time.deltaTime);
 		
 	}
 	public void playFaceAnimation(string a){

@@ -83,14 +83,14 @@ public class Interstitials : MonoBehaviour {
 			return;
 
 		// Set when the primary network had nothing ready, which sends the call to the secondary.
-		bool deleted = false;
+		bool trySecondary = false;
 					
 			//show an ad with primary network
 				if (primary.Equals("chartboost")) {
 						if (chartboostCached) {
 								chartboostCached = false;
 						} else {
-								deleted = true;
+								trySecondary = true;
 						}
 				}
 
@@ -100,12 +100,12 @@ public class Interstitials : MonoBehaviour {
 								AdMobAndroid.displayInterstital ();
 								admobCached = false;
 						} else {
-								deleted = true;
+								trySecondary = true;
 						}
 				}
 
 				//if not found, try to show an ad with secondary network
-				if (deleted) {
+				if (trySecondary) {
 						if (secondary.Equals("chartboost") && chartboostCached) {
 								chartboostCached = false;
 						}

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class ObjectTipController : MonoBehaviour {
 	
     public bool obstacleAlert = false;
-    private bool obstacleAlertt = false;
+    private bool obstacleAlertActive = false;
 
     public ObjectTipTrigger Ttrigger;
     public string text;
@@ -113,7 +113,7 @@ public class ObjectTipController : MonoBehaviour {
 
         if (obstacleAlert)
         {
-            obstacleAlertt = true;
+            obstacleAlertActive = true;
         }
 
         if (!tutorialTip)
@@ -175,7 +175,7 @@ public class ObjectTipController : MonoBehaviour {
 		}
         
         
-        if (obstacleAlertt)
+        if (obstacleAlertActive)
 		{
 			// Switches between red and white every 0.5 seconds for colorChangeCount + 1 = 6 steps:
 			// red on even steps and white on odd ones, so the sprites end white.
@@ -201,7 +201,7 @@ public class ObjectTipController : MonoBehaviour {
 
 			if(colorChangeVal > colorChangeCount)
 			{
-				obstacleAlertt = false;	
+				obstacleAlertActive = false;	
 			}
 		}
 

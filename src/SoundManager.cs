@@ -11,7 +11,7 @@ public class SoundManager : MonoBehaviour {
 	private int themeIndex;
 	private bool collisionSound;
 	private bool fingersoundStatus;
-	private bool sountTextEnabled;
+	private bool soundCaptionEnabled;
 	private bool mainEase;
 	private bool mainEaseIn;
 	private bool mainEaseOut;
@@ -133,11 +133,11 @@ public class SoundManager : MonoBehaviour {
 		{
 			soundCaption = GameObject.Find("soundCaption").GetComponent<UILabel>();
 			soundCaption.text = "ede";
-			sountTextEnabled = true;
+			soundCaptionEnabled = true;
 
 		}
 		
-		if(sountTextEnabled)
+		if(soundCaptionEnabled)
 		{
 			// Needs themesounds to hold at least one clip, because themeIndex starts at 0.
 			soundCaption.text = themesounds[themeIndex].name;
@@ -157,7 +157,7 @@ public class SoundManager : MonoBehaviour {
 		}
 		mainLoop.clip = themesounds[themeIndex];
 		
-		if(sountTextEnabled)
+		if(soundCaptionEnabled)
 		{
 			soundCaption.text = themesounds[themeIndex].name;
 			
@@ -180,7 +180,7 @@ public class SoundManager : MonoBehaviour {
 		
 		mainLoop.clip = themesounds[themeIndex];
 		
-		if(sountTextEnabled)
+		if(soundCaptionEnabled)
 		{
 			soundCaption.text = themesounds[themeIndex].name;
 			
