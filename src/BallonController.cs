@@ -196,7 +196,7 @@ public class BallonController : MonoBehaviour {
 				// of 8 is the depth given to ScreenToWorldPoint.
 				if(_t.phase == TouchPhase.Began && Input.touchCount < 4){
 					
-					Vector3 fingerPosition = (Vector3) _t.position;
+					Vector3 fingerPosition = _t.position;
 					fingerPosition.z = 8f;
 					Vector3 fingerV3 = Camera.main.ScreenToWorldPoint(fingerPosition);
 					GameObject gasLeak = Instantiate(Resources.Load("GasLeak"), new Vector3(fingerV3.x,fingerV3.y, -2), Quaternion.identity) as GameObject;
@@ -211,7 +211,7 @@ public class BallonController : MonoBehaviour {
 			if(_t.phase == TouchPhase.Moved || _t.phase == TouchPhase.Stationary){
 					Debug.Break();
 					if(fingers.ContainsKey(_t.fingerId)){
-						Vector3 fingerPos2 = (Vector3) _t.position;
+						Vector3 fingerPos2 = _t.position;
 						Vector3 fingerV32 = Camera.main.ScreenToWorldPoint(fingerPos2);
 						fingerV32.z=-5;
 						fingers[_t.fingerId].transform.position = new Vector3(fingerV32.x,fingerV32.y,-2);

@@ -69,7 +69,6 @@ public class GameController : MonoBehaviour
 
     private GameObject btnPause;
     public tk2dSprite endPointSprite;
-    private string tmpstring;
     private bool PrepareLevelTriggered;
 
     #endregion
@@ -557,7 +556,6 @@ public class GameController : MonoBehaviour
         print("CollectibleStarsRePosition");
         foreach (GameObject b in tableStars)
         {
-            tmpstring = b.transform.name.Replace("board_", string.Empty);
             b.transform.GetComponent<UISprite>().spriteName = "ui_star_off";
         }
         print("checkPointOrder:" + checkPointOrder.ToString());
@@ -570,7 +568,6 @@ public class GameController : MonoBehaviour
             for (int i = 0; i < tableStars.Count; i++)
             {
                 GameObject k = tableStars[i];
-                tmpstring = k.transform.name.Replace("board_", string.Empty);
                 if (i < collectedStarsInCheckpoint.Count)
                 {
                     k.transform.GetComponent<UISprite>().spriteName = "ui_star_on";
@@ -611,7 +608,6 @@ public class GameController : MonoBehaviour
             this.collectedStarsList.Clear();
             foreach (GameObject b in tableStars)
             {
-                tmpstring = b.transform.name.Replace("board_", string.Empty);
                 b.transform.GetComponent<UISprite>().spriteName = "ui_star_off";
             }
         }
@@ -1383,7 +1379,6 @@ public class GameController : MonoBehaviour
 
             if (ballonIsMoving)
             {
-                GameObject bb = GameObject.Find("Ballon");
                 ballonController.BallonTop.rigidbody.AddForce(ballonMoveVector, ForceMode.Force);
                 // This stops only when the balloon's position exactly equals the move vector, so
                 // the force is normally applied every frame.

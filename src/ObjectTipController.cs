@@ -74,10 +74,6 @@ public class ObjectTipController : MonoBehaviour {
                 goList.Add(goArray[i]);
             }
         }
-        if (goList.Count == 0)
-        {
-            return goList;
-        }
         return goList;
     }
 

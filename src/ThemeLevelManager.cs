@@ -203,7 +203,7 @@ public static class ThemeLevelManager {
 		List<VO_LevelObject> o = new List<VO_LevelObject>();
 		for (int i = 0; i < ThemeLevelCounts[themeId] ;i++) {
 			
-			bool s = (PlayerPrefs.GetInt("theme_"+themeId+"_"+i,0) == 1 ? true : false);
+			bool s = PlayerPrefs.GetInt("theme_"+themeId+"_"+i,0) == 1;
 			
 			o.Add(new VO_LevelObject(i,getStar(themeId,i),s));
 		}
@@ -234,11 +234,10 @@ public static class ThemeLevelManager {
 	}
 		
 	public static Dictionary<string,int> GetNextLevel(int tid, int lid) {
-		int theme = lid;
 		// Another level exists in the theme when lid + 1 is still below the level count.
-		if(GetLevelCount(tid) > theme+1){  // başka level var
+		if(GetLevelCount(tid) > lid+1){  // başka level var
 			Dictionary<string,int> o = new Dictionary<string, int>();
-				o.Add("levelid",theme+1);
+				o.Add("levelid",lid+1);
 				o.Add("themeid",tid);
 				o.Add("game_ended",0);	// bu önemli, ana menüye atıyor oyun bitince!
 				o.Add("word_ended",0);
