@@ -21,8 +21,8 @@ public class AdmobController : MonoBehaviour
 		
 		if(!Application.loadedLevelName.StartsWith("sablon")) 
         {
-			themestring = numbers[0].ToString().Replace("theme",string.Empty);
-			levelstring = numbers[1].ToString().Replace("level",string.Empty);
+			themestring = numbers[0].Replace("theme",string.Empty);
+			levelstring = numbers[1].Replace("level",string.Empty);
 			
 			// Throws if the part after "theme" or "level" is not numeric. numbers[1] throws if the
 			// name has no underscore.

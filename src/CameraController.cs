@@ -110,7 +110,7 @@ public class CameraController : MonoBehaviour {
 	/// </summary>
 	void LateUpdate () {
 
-		ortsize=Camera.main.camera.orthographicSize;
+		ortsize=Camera.main.orthographicSize;
 		ratio=(float)Screen.width/(float)Screen.height;
 		
 		float xpos=transform.position.x;

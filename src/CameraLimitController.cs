@@ -30,7 +30,7 @@ public class CameraLimitController : MonoBehaviour {
 
 	void Start()
 	{
-		camsize=Camera.main.camera.orthographicSize;
+		camsize=Camera.main.orthographicSize;
 		camSolUst=GameObject.Find("camSolUst");
 		camSolAlt=GameObject.Find("camSolAlt");
 		camSagUst=GameObject.Find("camSagUst");
@@ -55,7 +55,7 @@ public class CameraLimitController : MonoBehaviour {
 	public Constants.CameraLockVO oldCameraIsMovable(Vector3 dpos)
 	{
 		pos=dpos;
-		ortsize=Camera.main.camera.orthographicSize;
+		ortsize=Camera.main.orthographicSize;
 		ratio=(float)Screen.width/(float)Screen.height;
 		float xpos=pos.x;
 		float ypos=pos.y;
@@ -89,7 +89,7 @@ public class CameraLimitController : MonoBehaviour {
 
 	void FixedUpdate ()
 	{
-		float size=Camera.main.camera.orthographicSize;
+		float size=Camera.main.orthographicSize;
 		float aspect=(float)Screen.width/(float)Screen.height;
 		float camX=Camera.main.transform.position.x;
 		float camY=Camera.main.transform.position.y;

@@ -7,13 +7,13 @@ using System.Linq;
 
 public class GameController : MonoBehaviour
 {
-    public List<UnityEngine.Transform> checkPoints = new List<UnityEngine.Transform>();
-    public List<UnityEngine.Transform> liveThorns = new List<UnityEngine.Transform>();
-    public List<UnityEngine.Vector3> liveThornsStartupPositions = new List<UnityEngine.Vector3>();
+    public List<Transform> checkPoints = new List<Transform>();
+    public List<Transform> liveThorns = new List<Transform>();
+    public List<Vector3> liveThornsStartupPositions = new List<Vector3>();
     public List<GameObject> tableStars = new List<GameObject>();
     public List<GameObject> finishPanelStars = new List<GameObject>();
 
-    private Dictionary<string, UnityEngine.Vector3> starsStartupPositions = new Dictionary<string, UnityEngine.Vector3>();
+    private Dictionary<string, Vector3> starsStartupPositions = new Dictionary<string, Vector3>();
 
     public Dictionary<string, GameObject> collectibleStars = new Dictionary<string, GameObject>();
 
@@ -299,7 +299,7 @@ public class GameController : MonoBehaviour
 
     public void PlaySfx(string n)
     {
-        print("PlaySfx:" + n.ToString());
+        print("PlaySfx:" + n);
         soundManager.PlaySfx(n);
     }
 
@@ -349,8 +349,8 @@ public class GameController : MonoBehaviour
         // fixed indices.
         if (!Application.loadedLevelName.StartsWith("sablon"))
         {
-            themestring = numbers[0].ToString().Replace("theme", string.Empty);
-            levelstring = numbers[1].ToString().Replace("level", string.Empty);
+            themestring = numbers[0].Replace("theme", string.Empty);
+            levelstring = numbers[1].Replace("level", string.Empty);
             // int.Parse throws if the name part is not numeric, so any non-"sablon" scene must
             // follow the naming pattern.
             currentLevel = int.Parse(levelstring);
@@ -374,7 +374,7 @@ public class GameController : MonoBehaviour
 
         // Thorns are sorted by name so that the list and the startup positions list stay
         // index-aligned; PrepareLevel restores each thorn by that shared index.
-        foreach (UnityEngine.Transform g in GameObject.FindGameObjectsWithTag("Thorn").Select(go => go.transform).OrderBy(r => r.name).ToArray())
+        foreach (Transform g in GameObject.FindGameObjectsWithTag("Thorn").Select(go => go.transform).OrderBy(r => r.name).ToArray())
         {
             liveThorns.Add(g);
             liveThornsStartupPositions.Add(g.transform.position);
@@ -389,14 +389,14 @@ public class GameController : MonoBehaviour
 
     void fadeOut()
     {
-        UnityEngine.Camera.main.transform.SendMessage("fadeOut");
+        Camera.main.transform.SendMessage("fadeOut");
     }
     public void percentchange()
     {
     }
     void fadeIn()
     {
-        UnityEngine.Camera.main.transform.SendMessage("fadeIn");
+        Camera.main.transform.SendMessage("fadeIn");
     }
 
     #region ballon position processes
@@ -1308,7 +1308,7 @@ public class GameController : MonoBehaviour
     private void EnableRescueBallonForce()
     {
         print("EnableRescueBallonForce");
-        ballonTopDefCF = new Vector3(ballonTop.transform.gameObject.rigidbody.constantForce.force.x, ballonTop.transform.gameObject.rigidbody.constantForce.force.y, ballonTop.transform.gameObject.rigidbody.constantForce.force.z);
+        ballonTopDefCF = ballonTop.transform.gameObject.rigidbody.constantForce.force;
         ballonTop.transform.gameObject.rigidbody.constantForce.force = new Vector3(0, 10f, 0);
         Invoke("DisableRescueBallonForce", 0.5f);
     }
