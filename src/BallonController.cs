@@ -75,18 +75,18 @@ public class BallonController : MonoBehaviour {
 			float x = float.Parse(Application.loadedLevelName.Replace("theme02_level",string.Empty));
 			// The curtain shrinks from 4.5 by 0.08 per level. Level 5 gives 4.1 and level 25 gives
 			// 2.5.
-			float ball = y1 - ((y1-y2)/25) * x;
+			float curtainScale = y1 - ((y1-y2)/25) * x;
 
 			if(x<10){
 				// Levels below 10 get a wider curtain. Level 5 becomes 4.1 / 0.85, about 4.82.
-				ball  = ball / 0.85f;
+				curtainScale  = curtainScale / 0.85f;
 			}
 			screenCurtain.SetActiveRecursively(true);
 			ballonLamp.SetActiveRecursively(true);
-			if(ball < y2 && ball > y1){
-				ball = y1;
+			if(curtainScale < y2 && curtainScale > y1){
+				curtainScale = y1;
 			}
-			screenCurtain.transform.localScale = new Vector3(ball,ball,ball);
+			screenCurtain.transform.localScale = new Vector3(curtainScale,curtainScale,curtainScale);
 		}
 		if(fingerStampStatus){
 			fingerGizmo = GameObject.Find("GasLeak");

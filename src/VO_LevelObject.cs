@@ -8,10 +8,10 @@ public class VO_LevelObject{
 	public int activeStar;
 	public bool unlocked;
 	
-	public VO_LevelObject(int a, int b, bool c){
-		levelId = a;
-		activeStar = b;
-		unlocked = c;
+	public VO_LevelObject(int id, int stars, bool isUnlocked){
+		levelId = id;
+		activeStar = stars;
+		unlocked = isUnlocked;
 	}
 
 }

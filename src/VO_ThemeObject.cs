@@ -8,8 +8,8 @@ public class VO_ThemeObject {
 	public bool unlocked;
 	
 	
-	public VO_ThemeObject(int a, bool b) {
-		themeId = a;
-		unlocked = b;
+	public VO_ThemeObject(int id, bool isUnlocked) {
+		themeId = id;
+		unlocked = isUnlocked;
 	}
 }
