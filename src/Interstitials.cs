@@ -17,7 +17,7 @@ public class Interstitials : MonoBehaviour {
 	static bool admobCached = false;
 
 	//daily limit
-	static int dailyView = 0;
+	static int dailyLimit = 0;
 
 	//singleton
 	static Interstitials instance;
@@ -37,9 +37,9 @@ public class Interstitials : MonoBehaviour {
 
 		primary = WebSettings.interstitialPrimary ;
 		secondary =  WebSettings.interstitialSecondary;
-				// dailyView holds the limit; the count lives in PlayerPrefs, keyed by the UTC date
+				// dailyLimit holds the limit; the count lives in PlayerPrefs, keyed by the UTC date
 				// string.
-				dailyView = WebSettings.interstitialDailyLimit;
+				dailyLimit = WebSettings.interstitialDailyLimit;
 		InitNetworks ();
 	}
 
@@ -50,7 +50,7 @@ public class Interstitials : MonoBehaviour {
 				return;
 				}
 			//daily limit
-				if (PlayerPrefs.GetInt (DateTime.UtcNow.ToShortDateString (), 0) >= dailyView)
+				if (PlayerPrefs.GetInt (DateTime.UtcNow.ToShortDateString (), 0) >= dailyLimit)
 					return;
 			
 				if (primary.Equals("chartboost") || secondary.Equals("chartboost")) {
@@ -79,7 +79,7 @@ public class Interstitials : MonoBehaviour {
 			return;
 		}
 		//check daily limit 
-		if (PlayerPrefs.GetInt (DateTime.UtcNow.ToShortDateString (), 0) >= dailyView )
+		if (PlayerPrefs.GetInt (DateTime.UtcNow.ToShortDateString (), 0) >= dailyLimit )
 			return;
 
 		// Set when the primary network had nothing ready, which sends the call to the secondary.
