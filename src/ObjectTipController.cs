@@ -88,11 +88,11 @@ public class ObjectTipController : MonoBehaviour {
 	/// Same as startAttraction, but the caller chooses the final scale, and the "showed_" flag is
 	/// not written.
 	/// </summary>
-	public void startSpecialAttraction(Vector3 vv)
+	public void startSpecialAttraction(Vector3 targetScale)
 	{
 		Holoville.HOTween.HOTween.To (ballonGO.transform, .5f, 
 		                              new Holoville.HOTween.TweenParms ().Prop ("localScale", 
-		                                                                        vv).
+		                                                                        targetScale).
 		                              Ease (Holoville.HOTween.EaseType.EaseOutSine).
 		                              OnComplete(enableLabel));
 		
