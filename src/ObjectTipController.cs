@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class ObjectTipController : MonoBehaviour {
 	
     public bool obstacleAlert = false;
-    private bool obstacleAlertt = false;
+    private bool obstacleAlertActive = false;
 
     public ObjectTipTrigger Ttrigger;
     public string text;
@@ -74,10 +74,6 @@ public class ObjectTipController : MonoBehaviour {
                 goList.Add(goArray[i]);
             }
         }
-        if (goList.Count == 0)
-        {
-            return goList;
-        }
         return goList;
     }
 
@@ -92,11 +88,11 @@ public class ObjectTipController : MonoBehaviour {
 	/// Same as startAttraction, but the caller chooses the final scale, and the "showed_" flag is
 	/// not written.
 	/// </summary>
-	public void startSpecialAttraction(Vector3 vv)
+	public void startSpecialAttraction(Vector3 targetScale)
 	{
 		Holoville.HOTween.HOTween.To (ballonGO.transform, .5f, 
 		                              new Holoville.HOTween.TweenParms ().Prop ("localScale", 
-		                                                                        vv).
+		                                                                        targetScale).
 		                              Ease (Holoville.HOTween.EaseType.EaseOutSine).
 		                              OnComplete(enableLabel));
 		
@@ -113,7 +109,7 @@ public class ObjectTipController : MonoBehaviour {
 
         if (obstacleAlert)
         {
-            obstacleAlertt = true;
+            obstacleAlertActive = true;
         }
 
         if (!tutorialTip)
@@ -175,7 +171,7 @@ public class ObjectTipController : MonoBehaviour {
 		}
         
         
-        if (obstacleAlertt)
+        if (obstacleAlertActive)
 		{
 			// Switches between red and white every 0.5 seconds for colorChangeCount + 1 = 6 steps:
 			// red on even steps and white on odd ones, so the sprites end white.
@@ -201,7 +197,7 @@ public class ObjectTipController : MonoBehaviour {
 
 			if(colorChangeVal > colorChangeCount)
 			{
-				obstacleAlertt = false;	
+				obstacleAlertActive = false;	
 			}
 		}
 

@@ -75,18 +75,18 @@ public class BallonController : MonoBehaviour {
 			float x = float.Parse(Application.loadedLevelName.Replace("theme02_level",string.Empty));
 			// The curtain shrinks from 4.5 by 0.08 per level. Level 5 gives 4.1 and level 25 gives
 			// 2.5.
-			float ball = y1 - ((y1-y2)/25) * x;
+			float curtainScale = y1 - ((y1-y2)/25) * x;
 
 			if(x<10){
 				// Levels below 10 get a wider curtain. Level 5 becomes 4.1 / 0.85, about 4.82.
-				ball  = ball / 0.85f;
+				curtainScale  = curtainScale / 0.85f;
 			}
 			screenCurtain.SetActiveRecursively(true);
 			ballonLamp.SetActiveRecursively(true);
-			if(ball < y2 && ball > y1){
-				ball = y1;
+			if(curtainScale < y2 && curtainScale > y1){
+				curtainScale = y1;
 			}
-			screenCurtain.transform.localScale = new Vector3(ball,ball,ball);
+			screenCurtain.transform.localScale = new Vector3(curtainScale,curtainScale,curtainScale);
 		}
 		if(fingerStampStatus){
 			fingerGizmo = GameObject.Find("GasLeak");
@@ -196,13 +196,13 @@ public class BallonController : MonoBehaviour {
 				// of 8 is the depth given to ScreenToWorldPoint.
 				if(_t.phase == TouchPhase.Began && Input.touchCount < 4){
 					
-					Vector3 fingerPosition = (Vector3) _t.position;
+					Vector3 fingerPosition = _t.position;
 					fingerPosition.z = 8f;
 					Vector3 fingerV3 = Camera.main.ScreenToWorldPoint(fingerPosition);
-					GameObject gmx = Instantiate(Resources.Load("GasLeak"), new Vector3(fingerV3.x,fingerV3.y, -2), Quaternion.identity) as GameObject;
+					GameObject gasLeak = Instantiate(Resources.Load("GasLeak"), new Vector3(fingerV3.x,fingerV3.y, -2), Quaternion.identity) as GameObject;
 					// Each finger id is tracked once, so move and release can find its effect.
 					if(!fingers.ContainsKey(_t.fingerId)){
-						fingers.Add(_t.fingerId,gmx);
+						fingers.Add(_t.fingerId,gasLeak);
 					}
 					gameController.soundManager.soundFingerEffectActive();
 				}
@@ -211,7 +211,7 @@ public class BallonController : MonoBehaviour {
 			if(_t.phase == TouchPhase.Moved || _t.phase == TouchPhase.Stationary){
 					Debug.Break();
 					if(fingers.ContainsKey(_t.fingerId)){
-						Vector3 fingerPos2 = (Vector3) _t.position;
+						Vector3 fingerPos2 = _t.position;
 						Vector3 fingerV32 = Camera.main.ScreenToWorldPoint(fingerPos2);
 						fingerV32.z=-5;
 						fingers[_t.fingerId].transform.position = new Vector3(fingerV32.x,fingerV32.y,-2);
@@ -355,8 +355,8 @@ public class BallonController : MonoBehaviour {
 	/// </summary>
 	public void forceChange(Dictionary<string,object> message){
 		float strength = ((float)message["strength"]);
-		Vector3 podt = ((Vector3) message["vector"]);
-		BallonTop.rigidbody.AddForce(Vector3.Normalize(podt - BallonTop.transform.position) * strength * Time.deltaTime);
+		Vector3 target = ((Vector3) message["vector"]);
+		BallonTop.rigidbody.AddForce(Vector3.Normalize(target - BallonTop.transform.position) * strength * Time.deltaTime);
 		
 	}
 	public void playFaceAnimation(string a){
