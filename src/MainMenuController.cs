@@ -29,7 +29,7 @@ public class MainMenuController : MonoBehaviour {
 	float startDistance,currentDistance;
 	
 	private int currentLevelsPageNumber=1;
-	List<GameObject> li = new List<GameObject>();
+	List<GameObject> levelButtons = new List<GameObject>();
 	
 	//Level controls
 	public GameObject levelViewNextButton,levelViewPrevButton;
@@ -47,7 +47,7 @@ public class MainMenuController : MonoBehaviour {
 	
 	bool levelButtonAlreadyClicked;
 	
-	string[] bName;
+	string[] buttonNameParts;
 	GameObject buttonGO;
 	
 	
@@ -111,13 +111,13 @@ public class MainMenuController : MonoBehaviour {
 		Constants.successText=Localization.instance.Get("success");
 		Constants.pauseText=Localization.instance.Get("pause");
 		
-		string lll=PlayerPrefs.GetString("Lang","tr");
+		string savedLanguage=PlayerPrefs.GetString("Lang","tr");
 		// Only the matching background has its flag sprite copied to the button. All others are
 		// reset to the unselected sprite.
 		foreach (UISprite item in language_sprite_bgs)
 		{
-			if(item.transform.name=="l_back_"+lll){
-				buttonLanguageSprite.spriteName=lll;
+			if(item.transform.name=="l_back_"+savedLanguage){
+				buttonLanguageSprite.spriteName=savedLanguage;
 			}
 			else{
 				item.spriteName="new_language_mavi_back";
@@ -202,7 +202,7 @@ public class MainMenuController : MonoBehaviour {
 			// The flag is set before the load starts and nothing here resets it. Further level
 			// clicks are ignored until the scene changes.
 			if(levelButtonAlreadyClicked==false){
-			bName=go.transform.name.Split('_');
+			buttonNameParts=go.transform.name.Split('_');
 			Dictionary<string, int> nex = new Dictionary<string, int>();
 			LoadingActive();
 			levelButtonAlreadyClicked=true;
@@ -210,15 +210,15 @@ public class MainMenuController : MonoBehaviour {
 			// The button name is split on '_', and its third part is a zero-based level index.
 			// Index 4 becomes "05", so theme 0 loads the scene "theme01_level05". The name must
 			// have at least three parts, or the parse throws.
-			int lnumber=int.Parse(bName[2])+1;
+			int lnumber=int.Parse(buttonNameParts[2])+1;
 			string lstring;
 			if(lnumber<10){
 				lstring="0"+lnumber.ToString();	
 			}else{
 				lstring=lnumber.ToString();
 			}
-			int tmp=ThemeLevelManager.GetCurrentTheme()+1;
-			AsyncOperation async = Application.LoadLevelAsync ("theme0"+tmp.ToString()+"_level"+lstring);
+			int themeNumber=ThemeLevelManager.GetCurrentTheme()+1;
+			AsyncOperation async = Application.LoadLevelAsync ("theme0"+themeNumber.ToString()+"_level"+lstring);
 		
 			yield return async;
 			Debug.Log ("Loading complete");
@@ -226,16 +226,16 @@ public class MainMenuController : MonoBehaviour {
 			
 		}
 	}
-	private void dfass(){
-			int lnumber=int.Parse(bName[2])+1;
+	private void LoadSelectedLevel(){
+			int lnumber=int.Parse(buttonNameParts[2])+1;
 			string lstring;
 			if(lnumber<10){
 				lstring="0"+lnumber.ToString();	
 			}else{
 				lstring=lnumber.ToString();
 			}
-			int tmp=ThemeLevelManager.GetCurrentTheme()+1;
-			AsyncOperation async = Application.LoadLevelAsync ("theme0"+tmp.ToString()+"_level"+lstring);
+			int themeNumber=ThemeLevelManager.GetCurrentTheme()+1;
+			AsyncOperation async = Application.LoadLevelAsync ("theme0"+themeNumber.ToString()+"_level"+lstring);
 			
 			
 			print("theme:"+ThemeLevelManager.GetCurrentTheme().ToString());
@@ -656,15 +656,15 @@ public class MainMenuController : MonoBehaviour {
 			}
 			list = ThemeLevelManager.GetAllLevels(currentTheme);
 			
-			// li holds every spawned level button. They are destroyed before the rebuild so
+			// levelButtons holds every spawned level button. They are destroyed before the rebuild so
 			// buttons never stack.
-			if (li.Count > 0)
+			if (levelButtons.Count > 0)
 			{
-			foreach (GameObject k in li)
+			foreach (GameObject k in levelButtons)
 					{
 					Destroy(k.transform.gameObject);
 					}
-				li.Clear();
+				levelButtons.Clear();
 			}
 			
 			
@@ -681,7 +681,7 @@ public class MainMenuController : MonoBehaviour {
 			
 				go.transform.GetComponent<LevelButtonController>().LevelButtonActive(obj);
 				go.transform.localScale=new Vector3(2.632988f,2.632988f,2.632988f);
-				li.Add(go);
+				levelButtons.Add(go);
 				counter++;
 			}
 			print(levelsPageContainer.transform.GetChild(0).transform.name+" x:"+levelsPageContainer.transform.GetChild(0).transform.localPosition.x.ToString());
@@ -738,13 +738,13 @@ public class MainMenuController : MonoBehaviour {
 	
 	private void FillLevels(List<VO_LevelObject> list, GameObject _LevelGridParent, GameObject _levelScreen){
 		// Buton silme iþlemi   
-		if (li.Count > 0)
+		if (levelButtons.Count > 0)
 		{
-			foreach (GameObject k in li)
+			foreach (GameObject k in levelButtons)
 				{
 				Destroy(k);
 				}
-			li.Clear();
+			levelButtons.Clear();
 		}
 		
 		
@@ -762,7 +762,7 @@ public class MainMenuController : MonoBehaviour {
 			
 			go.transform.GetComponent<LevelButtonController>().LevelButtonActive(obj);
 			go.transform.localScale=new Vector3(1.8f,1.8f,1.8f);
-			li.Add(go);
+			levelButtons.Add(go);
 			counter++;
 		}
 	}
@@ -770,13 +770,13 @@ public class MainMenuController : MonoBehaviour {
 	private void FillLevels(List<VO_LevelObject> list){
 		// Buton silme i?lemi   
 		
-		if (li.Count > 0)
+		if (levelButtons.Count > 0)
 		{
-			foreach (GameObject k in li)
+			foreach (GameObject k in levelButtons)
 				{
 				Destroy(k);
 				}
-			li.Clear();
+			levelButtons.Clear();
 		}
 		int counter=0;
 		foreach (VO_LevelObject obj in list)
@@ -792,7 +792,7 @@ public class MainMenuController : MonoBehaviour {
 			go.transform.GetComponent<LevelButtonController>().LevelButtonActive(obj);
 			go.transform.localScale=new Vector3(1.8f,1.8f,1.8f);
 			go.transform.localScale=new Vector3(2.632988f,2.632988f,2.632988f);
-			li.Add(go);
+			levelButtons.Add(go);
 			counter++;
 		}
 		
@@ -896,26 +896,26 @@ public class MainMenuController : MonoBehaviour {
 
 	}
 
-	public void changeThemeSelection(float valuee){
+	public void changeThemeSelection(float value){
 		// Same fade driven by a 0..1 value. For example, 0.5 gives tex2 2 - 1.5015 = 0.4985 and
 		// tex3 0.5015. At exactly 0, 0.33 or 0.66 neither branch runs.
-		if(valuee>0 && valuee<0.33){
-			SetAlpha(tex.renderer.material, 1-(valuee)*3.3f);
-			SetAlpha(tex2.renderer.material, (valuee)*3.3f);
+		if(value>0 && value<0.33){
+			SetAlpha(tex.renderer.material, 1-(value)*3.3f);
+			SetAlpha(tex2.renderer.material, (value)*3.3f);
 		}
 		
-		if(valuee>0.33 && valuee<0.66){
-			SetAlpha(tex2.renderer.material, 2-(valuee)*3.0030031f);
-			SetAlpha(tex3.renderer.material, valuee*3.0030031f-1);
+		if(value>0.33 && value<0.66){
+			SetAlpha(tex2.renderer.material, 2-(value)*3.0030031f);
+			SetAlpha(tex3.renderer.material, value*3.0030031f-1);
 		}
 	}
 	
 	/// <summary>
 	/// Only alpha changes. The material's RGB is kept.
 	/// </summary>
-	public void SetAlpha(Material material,float valuec){
+	public void SetAlpha(Material material,float alpha){
 		Color color = material.color;
-		color.a = valuec;
+		color.a = alpha;
 		material.color = color;
 	}
 }
