@@ -203,7 +203,6 @@ public class MainMenuController : MonoBehaviour {
 			// clicks are ignored until the scene changes.
 			if(levelButtonAlreadyClicked==false){
 			buttonNameParts=go.transform.name.Split('_');
-			Dictionary<string, int> nex = new Dictionary<string, int>();
 			LoadingActive();
 			levelButtonAlreadyClicked=true;
 			
@@ -370,7 +369,6 @@ public class MainMenuController : MonoBehaviour {
                                     PlayerPrefs.SetInt("theme_1", 1);
                                     PlayerPrefs.SetInt("theme_2", 1);
                                     int currentTheme = 0;
-                                    int GetTotalLevelCount = 56;
                                     int levelid = 0;
                                     for (int j = 0; j < 3; j++)
                                     {
@@ -671,7 +669,6 @@ public class MainMenuController : MonoBehaviour {
 			int counter=0;
 			foreach (VO_LevelObject obj in list)
 			{
-				List<Transform> _gridContents = new List<Transform>();
 				// Each level takes the grid slot at the same index, so the grid needs at least as
 				// many slots as the theme has levels.
 				GameObject go = (GameObject)Instantiate(	Resources.Load("LevelButton"), 
@@ -719,8 +716,7 @@ public class MainMenuController : MonoBehaviour {
     }
 	
 	private void RefreshThemePageButtons(){
-		List<VO_ThemeObject> themes = new List<VO_ThemeObject> ();
-		themes = ThemeLevelManager.GetThemes ();
+		List<VO_ThemeObject> themes = ThemeLevelManager.GetThemes ();
 		// This expects at least three themes and three icons in each lock list.
 		for(int i=0;i<3;i++){
 			
@@ -751,9 +747,8 @@ public class MainMenuController : MonoBehaviour {
 		int counter=0;
 		foreach (VO_LevelObject obj in list)
 		{
-			List<Transform> _gridContents = new List<Transform>();
 			print(LevelGridParent.GetComponent<LevelGrid>().gridContents.Count.ToString());
-			_gridContents = _LevelGridParent.GetComponent<LevelGrid>().gridContents;
+			List<Transform> _gridContents = _LevelGridParent.GetComponent<LevelGrid>().gridContents;
 			GameObject go = (GameObject)Instantiate(	Resources.Load("LevelButton"), 
 			_gridContents[counter].transform.position, 
 			Quaternion.identity);
@@ -781,8 +776,7 @@ public class MainMenuController : MonoBehaviour {
 		int counter=0;
 		foreach (VO_LevelObject obj in list)
 		{
-			List<Transform> _gridContents = new List<Transform>();
-			_gridContents = LevelGridParent.GetComponent<LevelGrid>().gridContents;
+			List<Transform> _gridContents = LevelGridParent.GetComponent<LevelGrid>().gridContents;
 			GameObject go = (GameObject)Instantiate(	Resources.Load("LevelButton"), 
 			_gridContents[counter].transform.position, 
 			Quaternion.identity);
