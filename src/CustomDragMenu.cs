@@ -23,7 +23,7 @@ public class CustomDragMenu : MonoBehaviour
 	public GameObject eleman1;
 	public bool specialmode;
 	
-	private GameObject gff;
+	private GameObject centerTarget;
 
 	public bool isDragControlEnabled1 = false;
 	public bool isDragControlEnabled2 = false;
@@ -47,14 +47,14 @@ public class CustomDragMenu : MonoBehaviour
 		Holoville.HOTween.HOTween.Init(false, true, true);		
 		// The scene needs active objects named World_1 to World_3. Otherwise Find returns null and
 		// the Add below throws.
-		GameObject earge = GameObject.Find("World_1");
-		GameObject earge2 = GameObject.Find("World_2");
-		GameObject earge3 = GameObject.Find("World_3");
+		GameObject world1 = GameObject.Find("World_1");
+		GameObject world2 = GameObject.Find("World_2");
+		GameObject world3 = GameObject.Find("World_3");
 		
 		// Order matters: Iortalasin pairs objeler[i] with row entry i, so index 0 must be World_1.
-		objeler.Add(earge.transform.gameObject);
-		objeler.Add(earge2.transform.gameObject);
-		objeler.Add(earge3.transform.gameObject);
+		objeler.Add(world1.transform.gameObject);
+		objeler.Add(world2.transform.gameObject);
+		objeler.Add(world3.transform.gameObject);
 		
 		bosV = Vector3.zero;
 		
@@ -106,14 +106,14 @@ public class CustomDragMenu : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Runs 0.15s after ortalasin and reads its target from gff. Each row lists where World_1,
+	/// Runs 0.15s after ortalasin and reads its target from centerTarget. Each row lists where World_1,
 	/// World_2 and World_3 must go so the chosen world sits at x=0.
 	/// </summary>
 	void Iortalasin()
 	{
 		print("Iortalasin");
 		
-		GameObject e = gff;
+		GameObject e = centerTarget;
 		print("ortalasin :" +e.gameObject.name);
 
 		// Keyed by the target's name, so any name other than World_1 to World_3 throws.
@@ -165,14 +165,14 @@ public class CustomDragMenu : MonoBehaviour
 	
 	/// <summary>
 	/// Stops dragging on all worlds before the delayed centering. A second call within 0.15s
-	/// overwrites gff and schedules another run.
+	/// overwrites centerTarget and schedules another run.
 	/// </summary>
-	public void ortalasin(GameObject ereoa)
+	public void ortalasin(GameObject target)
 	{
 		print( this.transform.name);
-		print("ortalasin :" +ereoa.gameObject.name);
+		print("ortalasin :" +target.gameObject.name);
 		
-		gff = ereoa;
+		centerTarget = target;
 		
 		foreach(GameObject g in objeler)
 		{
@@ -185,11 +185,11 @@ public class CustomDragMenu : MonoBehaviour
 	/// <summary>
 	/// Dragging comes back only when the move to the origin completes.
 	/// </summary>
-	public void gitsin(GameObject ereoa)
+	public void gitsin(GameObject target)
 	{
 		dragDisable();
 
-		HOTween.To(ereoa.transform,0.5f, new TweenParms()
+		HOTween.To(target.transform,0.5f, new TweenParms()
 			.Prop("position", Vector3.zero)
 			.OnComplete(dragEnable));			
 	}
@@ -202,11 +202,11 @@ public class CustomDragMenu : MonoBehaviour
 	/// Only World_1 to World_3 start a classic drag. Records the pointer and the three panel
 	/// positions in world space as the base for Update.
 	/// </summary>
-	public void mainContainerDragStart(GameObject fo)
+	public void mainContainerDragStart(GameObject dragged)
 	{
-		if(fo.transform.name == "World_1" || fo.transform.name == "World_2" || fo.transform.name == "World_3")
+		if(dragged.transform.name == "World_1" || dragged.transform.name == "World_2" || dragged.transform.name == "World_3")
 		{
-			Debug.Log("drag start "+fo.transform.name);
+			Debug.Log("drag start "+dragged.transform.name);
 			dragDisable();			
 			dragStartPos = mainCamera.ScreenToWorldPoint(Input.mousePosition);
 			
@@ -225,9 +225,9 @@ public class CustomDragMenu : MonoBehaviour
 	/// elemanIndex keeps its previous value. Then lays buttons out so that button sits at local
 	/// x=0. For example, index 1 with offsetW 560 gives x = -560, 0, 560.
 	/// </summary>
-	public void mainContainerDragStop(GameObject fo)
+	public void mainContainerDragStop(GameObject dragged)
 	{
-		if(fo.transform.name == "World_1" || fo.transform.name == "World_2" || fo.transform.name == "World_3")
+		if(dragged.transform.name == "World_1" || dragged.transform.name == "World_2" || dragged.transform.name == "World_3")
 		{
 		    Debug.Log("drag stop");
 		
@@ -404,11 +404,11 @@ public class CustomDragMenu : MonoBehaviour
 		{
 			Vector3 pos = Vector3.zero;
 			
-			Vector3 newDragStartPos = mainCamera.ScreenToWorldPoint(Input.mousePosition);
+			Vector3 pointerPos = mainCamera.ScreenToWorldPoint(Input.mousePosition);
 			
-			float kacSektiren = dragStartPos.x - newDragStartPos.x;
+			float kacSektiren = dragStartPos.x - pointerPos.x;
 			
-			pos.x = newDragStartPos.x - kacSektiren;
+			pos.x = pointerPos.x - kacSektiren;
 			
 			
 			bosV.x = dragableObj1.transform.localPosition.x + kacSektiren;
@@ -428,18 +428,17 @@ public class CustomDragMenu : MonoBehaviour
 		
 		// Debug lines only: a fixed line plus the left and right screen edges in world space, each
 		// kept for 1 second.
-		Vector3 ORIGIN = Vector3.zero;
 		Vector3 fLOWER	= new Vector3(0, -10, 0);
         Vector3 fUPPER	= new Vector3( 0, 10, 6.8065f);
 		Debug.DrawLine(fLOWER, fUPPER, Color.red, 1f);
 		
-		Vector3 LB = mainCamera.ScreenToWorldPoint(new Vector3(0,			Screen.height, 0));
-		Vector3 LT = mainCamera.ScreenToWorldPoint(new Vector3(0,			0, 0));
-		Vector3 RB = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height, 0));
-		Vector3 RT = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width,0, 0));
+		Vector3 LT = mainCamera.ScreenToWorldPoint(new Vector3(0,			Screen.height, 0));
+		Vector3 LB = mainCamera.ScreenToWorldPoint(new Vector3(0,			0, 0));
+		Vector3 RT = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height, 0));
+		Vector3 RB = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width,0, 0));
 
-		Debug.DrawLine(LB, LT, Color.red, 1f);				
-		Debug.DrawLine(RB, RT, Color.red, 1f);				
+		Debug.DrawLine(LT, LB, Color.red, 1f);				
+		Debug.DrawLine(RT, RB, Color.red, 1f);				
 		
 	}
 }
