@@ -39,7 +39,7 @@ public class LevelGridPositionFix : MonoBehaviour {
 	/// </summary>
 	int whichPage(){
 		
-		int ii =1;
+		int page =1;
 		
 		for(float i = 0; i < objeler.Count ; i += fixOffset){
 			
@@ -48,11 +48,11 @@ public class LevelGridPositionFix : MonoBehaviour {
 			if(objeler[0].transform.position.x > i)
 				break;
 
-			ii++;
+			page++;
 		
 		}
 		
-	return ii;
+	return page;
 	}
 	
 	public void FixPositions(){

@@ -22,11 +22,11 @@ public class MainMenuAnimation : MonoBehaviour {
 			windPosition = targetButton.transform.position;
 	
 		windPosition.z = transform.position.z;
-			Vector3 t = Vector3.Normalize(windPosition - transform.position);
-			float ff = -6000f;
+			Vector3 direction = Vector3.Normalize(windPosition - transform.position);
+			float pushForce = -6000f;
 		// Multiplying the one-off impulse by Time.deltaTime makes its size depend on the frame
 		// rate. The negative factor pushes away from the button.
-		transform.rigidbody.AddForce(t*ff* Time.deltaTime);
+		transform.rigidbody.AddForce(direction*pushForce* Time.deltaTime);
 			poke();
     }
 	void Update() {

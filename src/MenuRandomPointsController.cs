@@ -41,11 +41,11 @@ public class MenuRandomPointsController : MonoBehaviour {
 		case 1:
 			print ("go");
 			// The upper bound is exclusive, so every registered client can be chosen.
-			goo(clients[Random.Range(0,clients.Count)].transform.gameObject);
+			goTo(clients[Random.Range(0,clients.Count)].transform.gameObject);
 		break;
 		};
 	}
-	public void goo (GameObject g) {
+	public void goTo (GameObject g) {
 		print ("go:"+g.transform.name);
 		isGoing = true;
 		ballonTargetPos = g.transform.position;

@@ -59,9 +59,9 @@ public class menu_bg_transform_opacity : MonoBehaviour {
 		float localVal =  currentDistance/3;
 		sliderOnChangeWithVal(localVal);
 	}
-	public void SetAlpha( Material material, float valuec)
+	public void SetAlpha( Material material, float alpha)
 	{
-		float a = valuec;
+		float a = alpha;
 		// Material.color returns a copy, so the whole colour is written back.
 		Color color= material.color;
 		color.a=a;
