@@ -26,8 +26,8 @@ public class LevelButtonController : MonoBehaviour {
 		// Level ids start at zero, so level 0 is labelled "1".
 		label.text =(vo.levelId + 1).ToString();
 		levelStatus = vo.unlocked;
-		lockImage.enabled = vo.unlocked ? false : true;
-		button.enabled = vo.unlocked ? true : false;
+		lockImage.enabled = !vo.unlocked;
+		button.enabled = vo.unlocked;
 		
 		transform.name = "level_button_" + vo.levelId;
 		button.transform.name = "level_button_" + vo.levelId;

@@ -20,7 +20,7 @@ public class LevelGridPositionFix : MonoBehaviour {
 		
 		
 		objeler.Add(g);
-		fixOffsetVector = new Vector3(g.transform.localPosition.x,g.transform.localPosition.y,g.transform.localPosition.z);
+		fixOffsetVector = g.transform.localPosition;
 		
 		
 

@@ -21,8 +21,7 @@ public class menu_bg_transform_opacity : MonoBehaviour {
 	public void sliderOnChange() {
 		
 	}
-	public void sliderOnChangeWithVal(float val) {
-		float yuzde = val;
+	public void sliderOnChangeWithVal(float yuzde) {
 		t1.text = tex.renderer.material.color.a.ToString();
 		t2.text = tex2.renderer.material.color.a.ToString();
 		t3.text = tex3.renderer.material.color.a.ToString();
@@ -61,10 +60,9 @@ public class menu_bg_transform_opacity : MonoBehaviour {
 	}
 	public void SetAlpha( Material material, float alpha)
 	{
-		float a = alpha;
 		// Material.color returns a copy, so the whole colour is written back.
 		Color color= material.color;
-		color.a=a;
+		color.a=alpha;
 		material.color  = color;
 
 	}
