@@ -6,7 +6,7 @@ public class AirFlowerController : MonoBehaviour {
 	public GameObject bulletSource;
 	public GameObject forceTarget;
 	tk2dSprite sprite;
-	GameObject forceGizmo;
+	GameObject bullet;
 
 	public bool isActive = true;
 	public float speed = 2.0f;
@@ -53,12 +53,12 @@ public class AirFlowerController : MonoBehaviour {
 
 	void spawn () {
 			// wind out
-			forceGizmo = Instantiate(Resources.Load("AirBullet")) as GameObject;
+			bullet = Instantiate(Resources.Load("AirBullet")) as GameObject;
 			// Parenting to the flower keeps the bullet's local coordinates in the same space as
 			// bulletSource and windTarget.
-			forceGizmo.transform.parent = transform;
-			forceGizmo.transform.localPosition = bulletSource.transform.localPosition;
-			forceGizmo.transform.localEulerAngles = new Vector3(270,0,0);
-			forceGizmo.GetComponent<AirFlowerControllerBulletPrefab>().setActived(windTarget,speed,strength);
+			bullet.transform.parent = transform;
+			bullet.transform.localPosition = bulletSource.transform.localPosition;
+			bullet.transform.localEulerAngles = new Vector3(270,0,0);
+			bullet.GetComponent<AirFlowerControllerBulletPrefab>().setActived(windTarget,speed,strength);
 	}
 }

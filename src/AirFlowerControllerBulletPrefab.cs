@@ -28,14 +28,14 @@ public class AirFlowerControllerBulletPrefab : MonoBehaviour {
 	void OnTriggerStay (Collider other) {
 		if(actived){ // balon carptı
 			if(other.collider.transform.name == "__ballon_top"){ // balon carptı
-				Dictionary<string,object> D = new Dictionary<string, object>();
-				D.Add("strength",strength);
-				D.Add("vector",destination.transform.position);
+				Dictionary<string,object> message = new Dictionary<string, object>();
+				message.Add("strength",strength);
+				message.Add("vector",destination.transform.position);
 
 
 				// The message goes to the balloon's parent, which must handle "forceChange" with
 				// this dictionary.
-				other.collider.transform.parent.SendMessage("forceChange",D);
+				other.collider.transform.parent.SendMessage("forceChange",message);
 				// Each stay frame schedules another hide; the bullet is destroyed on the first
 				// one.
 				Invoke("hide",0.5f);

@@ -16,14 +16,14 @@ public class BallonDefaultForce : MonoBehaviour {
         // Keeps the first BoxCollider on the parent, destroys the rest, then adds a fresh one.
         colliders = transform.parent.transform.gameObject.GetComponents<BoxCollider>();
 
-        bool fck = true;
+        bool first = true;
         foreach (BoxCollider col in colliders)
         {
-            if (!fck)
+            if (!first)
             {
                 Destroy(col);
             }
-            fck = false;
+            first = false;
         }
         transform.parent.transform.gameObject.AddComponent("BoxCollider");
     }

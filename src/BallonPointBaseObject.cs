@@ -8,7 +8,7 @@ public class BallonPointBaseObject : MonoBehaviour
 
     public bool ballonIsComing = false;
     public bool ballonIsFlyed = false;
-    public void spriteChange(string a)
+    public void spriteChange(string spriteName)
     {
     }
     public void ballonIsFlying()

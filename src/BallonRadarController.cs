@@ -111,19 +111,19 @@ public class BallonRadarController : MonoBehaviour
 		if (calculate) {
 			// Half the extent plus the minimum is the box centre; for x from 2 to 6 that gives 2 +
 			// 2 = 4.
-			Vector3 scaleControl = new Vector3 (maxX - minX, maxY - minY, z);
-			scaleControl *= .5f;
-			Vector3 gigi = new Vector3 (scaleControl.x + minX, minY + scaleControl.y, z);
-			gigi -= topController.eyeCenter.transform.position;
+			Vector3 halfSize = new Vector3 (maxX - minX, maxY - minY, z);
+			halfSize *= .5f;
+			Vector3 eyeOffset = new Vector3 (halfSize.x + minX, minY + halfSize.y, z);
+			eyeOffset -= topController.eyeCenter.transform.position;
 			// The eye target sits 0.9 units from eyeCenter, pointing toward the dangers, so it is
 			// independent of how far away they are.
-			gigi.Normalize ();
-			gigi *= .9f;
+			eyeOffset.Normalize ();
+			eyeOffset *= .9f;
 			center = new Vector3 ((minX + minY) / 2, (minY + maxY) / 2, z);
 			// vectorleu toplayip 2 ye bolelim anlik merkeze ait duran vektoru cikarinca hedef vektoru veriyor
 			Vector3 mardi = new Vector3 ((minX + maxX) / 2, (minY + maxY) / 2, z);
 
-			topController.eyeCustomMoveVector = topController.eyeCenter.transform.position + gigi;
+			topController.eyeCustomMoveVector = topController.eyeCenter.transform.position + eyeOffset;
 			topController.specialEyeMove = true;
 		}
 	}

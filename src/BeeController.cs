@@ -116,7 +116,7 @@ public class BeeController : MonoBehaviour
             }
         }
     }
-    void RotateBatFace(EbeeRotation e)
+    void RotateBeeFace(EbeeRotation e)
     {
         if (EbeeRotation.left == e)
         {

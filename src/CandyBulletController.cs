@@ -22,9 +22,9 @@ public class CandyBulletController : MonoBehaviour
     {
 
     }
-    public void setWay(bool aa)
+    public void setWay(bool toLeft)
     {
-        if (aa)
+        if (toLeft)
         {
             transform.rigidbody.constantForce.force = forces[0];
         }

@@ -68,7 +68,7 @@ public class DynamiteController : MonoBehaviour {
 		soundManager.EnableDynamiteSparksEffect();
 	}
 	void Explosion(){
-		 float a=5;
+		 float magnitude=5;
 		Vector3 triggerDirection = new Vector3();
 		Vector3 ballondirection=new Vector3(transform.position.x,transform.position.y,BallonTop.transform.position.z);
 		triggerDirection =  Vector3.Normalize(ballondirection- BallonTop.transform.position);
@@ -76,7 +76,7 @@ public class DynamiteController : MonoBehaviour {
 		// whatever the distance.
 		float t = Mathf.Atan2(transform.position.x - BallonTop.transform.position.x, transform.position.y - BallonTop.transform.position.y);
 		// The z of the vector is 0, so the push stays in the balloon's plane.
-		Vector3 v = new Vector3(Mathf.Sin(t) * a, Mathf.Cos(t) * a, 0);
+		Vector3 v = new Vector3(Mathf.Sin(t) * magnitude, Mathf.Cos(t) * magnitude, 0);
 		BallonTop.rigidbody.AddForce(-v*13f,ForceMode.Impulse);
 		// Stones only fall when withStones is set; until then they stay kinematic.
 		if(withStones){
