@@ -121,7 +121,6 @@ public class BallonRadarController : MonoBehaviour
 			eyeOffset *= .9f;
 			center = new Vector3 ((minX + minY) / 2, (minY + maxY) / 2, z);
 			// vectorleu toplayip 2 ye bolelim anlik merkeze ait duran vektoru cikarinca hedef vektoru veriyor
-			Vector3 mardi = new Vector3 ((minX + maxX) / 2, (minY + maxY) / 2, z);
 
 			topController.eyeCustomMoveVector = topController.eyeCenter.transform.position + eyeOffset;
 			topController.specialEyeMove = true;

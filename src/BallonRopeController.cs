@@ -26,13 +26,8 @@ public class BallonRopeController : MonoBehaviour {
         {
             // contacts[0] assumes the collision reports at least one contact point.
             ContactPoint firstContactPoint = co.contacts[0];
-            Vector3 diffAA = (transform.position - co.transform.position);
-            Vector3 diffAAA;
-            diffAAA = new Vector3();
-            diffAAA = (diffAA.normalized * 2) + transform.position;
             
             Vector3 forceX;
-            forceX = new Vector3();
             if (firstContactPoint.point.x > transform.position.x)
             {
                 // The push goes away from the contact side, whatever the balloon's position.

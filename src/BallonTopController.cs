@@ -193,8 +193,7 @@ public class BallonTopController : MonoBehaviour {
         point.transform.position = direction;
         point.transform.name = "point";
         point.transform.gameObject.AddComponent("BallonRadarPointController");
-        Material eyeMaterial = Resources.Load("point_deactived", typeof (Material)) as Material; 
-        point.transform.renderer.material = eyeMaterial;
+        point.transform.renderer.material = Resources.Load("point_deactived", typeof (Material)) as Material;
         point.transform.GetComponent<BoxCollider>().isTrigger = true;
         point.transform.parent = par;
         point.transform.localScale = new Vector3(point.transform.localScale.x, point.transform.localScale.y*3 ,point.transform.localScale.z);
@@ -409,8 +408,7 @@ public class BallonTopController : MonoBehaviour {
         point.transform.localScale = new Vector3(1, 1, 1);
         point.gameObject.AddComponent("BallonRadarPointController");
         point.GetComponent<BallonRadarPointController>().master  = par.transform.GetComponent<BallonRadarPointMasterController>();
-        Material eyeMaterial = Resources.Load("point_deactived", typeof(Material)) as Material;
-        point.renderer.material = eyeMaterial;
+        point.renderer.material = Resources.Load("point_deactived", typeof(Material)) as Material;
         point.transform.GetComponent<SphereCollider>().isTrigger = true;
         point.transform.parent = par;
         

@@ -92,7 +92,6 @@ public class BatController : MonoBehaviour {
 		else
 		{
 			pindex=ben+1;
-			float distance=Vector3.Distance(batBodySprite.transform.position,points[pindex].transform.position);
 			currentPointX=points[ben].localPosition.x;
 			nextPointX=points[pindex].localPosition.x;
 			// With either x at 0 or below, the clip is left unchanged.

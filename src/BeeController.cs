@@ -96,7 +96,6 @@ public class BeeController : MonoBehaviour
         else
         {
             pindex = ben + 1;
-            float distance = Vector3.Distance(beeBodySprite.transform.position, points[pindex].position);
             currentPointX = points[ben].localPosition.x;
             nextPointX = points[pindex].localPosition.x;
             // The clip only changes when both waypoints have positive local X; otherwise the

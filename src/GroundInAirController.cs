@@ -3,10 +3,8 @@ using UnityEngine;
 public class GroundInAirController : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision) {
-        // Only the first contact is used. The rotation computed from its normal is unused; the
-        // confetti spawns with identity rotation at z = 0.
+        // Only the first contact is used; the confetti spawns with identity rotation at z = 0.
         ContactPoint contact = collision.contacts[0];
-        Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
         Vector3 pos = contact.point;
         GameObject g = Instantiate(Resources.Load("balonConfeti"),new Vector3(pos.x,pos.y,0f),Quaternion.identity) as GameObject ;
         // Fails if no object named "__ballon_top" exists in the scene.
