@@ -140,7 +140,7 @@ public class BeeController : MonoBehaviour
             // Atan2 is given (dx, dy), so the angle is measured from the up axis; the sign flip
             // and ±90 offsets below turn it to face along the path.
             float AngleRad = Mathf.Atan2(points[pindex].position.x - beeBodySprite.transform.position.x, points[pindex].position.y - beeBodySprite.transform.position.y);
-            angle = (180 * AngleRad) / 3.14159265f * -1;
+            angle = (180 * AngleRad) / Mathf.PI * -1;
             if (beeBodyAnimation.CurrentClip.name == "bee_1_fly_right")
             {
                 beeBodySprite.transform.eulerAngles = new Vector3(0, 0, angle + 90);
@@ -161,7 +161,7 @@ public class BeeController : MonoBehaviour
     private float CalculateAngle(Transform t1, Transform t2)
     {
         float AngleRad = Mathf.Atan2(t1.position.x - t2.transform.position.x, t1.position.y - t2.transform.position.y);
-        float angle = (180 * AngleRad) / 3.14159265f * -1;
+        float angle = (180 * AngleRad) / Mathf.PI * -1;
         return angle;
     }
 
