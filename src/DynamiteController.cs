@@ -69,9 +69,6 @@ public class DynamiteController : MonoBehaviour {
 	}
 	void Explosion(){
 		 float magnitude=5;
-		Vector3 triggerDirection = new Vector3();
-		Vector3 ballondirection=new Vector3(transform.position.x,transform.position.y,BallonTop.transform.position.z);
-		triggerDirection =  Vector3.Normalize(ballondirection- BallonTop.transform.position);
 		// Pointing from the balloon to the dynamite, the impulse length is 5*13=65 away from it,
 		// whatever the distance.
 		float t = Mathf.Atan2(transform.position.x - BallonTop.transform.position.x, transform.position.y - BallonTop.transform.position.y);
