@@ -24,7 +24,7 @@ public class BallonRadarPointMasterController : MonoBehaviour
 	        Vector3 startPoint = rad.transform.position;
 	        foreach (Transform targetPoint in points)
 	        {
-                Debug.DrawLine(startPoint, new Vector3(targetPoint.position.x, targetPoint.position.y, targetPoint.position.z),Color.red);
+                Debug.DrawLine(startPoint, targetPoint.position,Color.red);
 	        }
 	    }
 	}

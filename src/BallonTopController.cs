@@ -388,11 +388,11 @@ public class BallonTopController : MonoBehaviour {
     public void ObstacleMoveCalculate(Vector3 v1, Vector3 v2) {
         // Target is the midpoint of v1 and v2.
         Vector3 pos = (v2 - v1) * 0.5f + v1;
-        eyeEnemyPosition = new Vector3(pos.x, pos.y, pos.z);
+        eyeEnemyPosition = pos;
         eyeMoving = true;
     }
     public void ObstacleMoveCalculate(Vector3 v1) {
-        eyeEnemyPosition = new Vector3(v1.x, v1.y, v1.z);
+        eyeEnemyPosition = v1;
         eyeMoving = true;
     }
     void RadarCreate(float angle, Transform par,float distance){

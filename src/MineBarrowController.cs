@@ -34,7 +34,7 @@ public class MineBarrowController : MonoBehaviour
 	// Use this for initialization
 	private void Start()
 	{
-        soundManager = GameObject.Find("SoundManager").transform.GetComponent<SoundManager>(); ;
+        soundManager = GameObject.Find("SoundManager").transform.GetComponent<SoundManager>();
         ballonTop = GameObject.Find("__ballon_top").transform;
         // Start pose and rotations are captured once here; ResetComponent restores to them, so the
         // scene must be in its start state when Start runs.
@@ -86,7 +86,7 @@ public class MineBarrowController : MonoBehaviour
         carBodyGO.transform.localRotation = carBodyStartupRot;
         chasis.transform.localRotation = chasisStartupRot;
 
-        mineBarrowRigidBody.transform.position = new Vector3(startupPos.x, startupPos.y, startupPos.z);
+        mineBarrowRigidBody.transform.position = startupPos;
         // Gold pieces are frozen first and only then moved, so they land at their stored positions
         // without carrying velocity.
         for (int i = 0; i <= golds.Count - 1; i++)
@@ -95,7 +95,7 @@ public class MineBarrowController : MonoBehaviour
         }
         for (int i = 0; i <= golds.Count - 1; i++)
         {
-            golds[i].transform.position = new Vector3(goldPos[i].x, goldPos[i].y, goldPos[i].z);
+            golds[i].transform.position = goldPos[i];
         }
         // Physics on the gold is switched back on half a second later, after the pieces have
         // settled at their start positions.

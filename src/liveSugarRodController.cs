@@ -27,7 +27,7 @@ public class liveSugarRodController : MonoBehaviour
 
 	void Start ()
 	{
-		bodyStartupRotation = new Vector3(body.transform.localEulerAngles.x , body.transform.localEulerAngles.y , body.transform.localEulerAngles.z);
+		bodyStartupRotation = body.transform.localEulerAngles;
 		bodyStartupPosition = body.transform.position;
 
 	}
@@ -79,7 +79,7 @@ public class liveSugarRodController : MonoBehaviour
         print("ResetComponent liveSugarRodController");
         // A swing still running is stopped first, so it cannot carry the body on to the end point.
         HOTween.Kill(body.transform);
-        body.transform.localRotation = Quaternion.Euler(  bodyStartupRotation.x ,bodyStartupRotation.y , bodyStartupRotation.z );
+        body.transform.localRotation = Quaternion.Euler(bodyStartupRotation);
         body.transform.position = bodyStartupPosition;
     }
 }
