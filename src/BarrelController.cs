@@ -15,7 +15,7 @@ public class BarrelController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The explosion's end is detected per sprite change, not by a clip-complete event.
-		barrelBodySprite.SpriteChanged+=new System.Action<tk2dBaseSprite>(spriteChange);
+		barrelBodySprite.SpriteChanged+=spriteChange;
 		BallonTop=GameObject.Find("__ballon_top");
 	}
 	public void HideSparks(){

@@ -31,7 +31,7 @@ public class BatController : MonoBehaviour {
 	};
 	// Use this for initialization
 	void Start () {
-		batBodySprite.SpriteChanged+=new System.Action<tk2dBaseSprite>(spriteChanged);
+		batBodySprite.SpriteChanged+=spriteChanged;
 		// Start pose is kept so ResetComponent can return the bat after a flight.
 		batStartPos=batBodySprite.transform.position;
 		batStartRot=batBodySprite.transform.localRotation;

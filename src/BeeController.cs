@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -36,7 +35,7 @@ public class BeeController : MonoBehaviour
 
     void Start()
     {
-		beeBodySprite.SpriteChanged += new Action<tk2dBaseSprite>(spriteChanged);
+		beeBodySprite.SpriteChanged += spriteChanged;
         beeStartPos = beeBodySprite.transform.position;
         beeStartRot = beeBodySprite.transform.localRotation;
         ballonTop = GameObject.Find("__ballon_top").transform;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -25,7 +24,7 @@ public class CandyLawController : MonoBehaviour
             sforce = 18;
         }
         soundManager = GameObject.Find("SoundManager").transform.GetComponent<SoundManager>();
-        body.SpriteChanged += new Action<tk2dBaseSprite>(spriteChanged);
+        body.SpriteChanged += spriteChanged;
         // Shots spawn at z 1.1.
         spawnPoint.position = new Vector3(spawnPoint.position.x, spawnPoint.position.y, 1.1f);
 

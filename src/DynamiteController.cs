@@ -24,7 +24,7 @@ public class DynamiteController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		soundManager=GameObject.Find("SoundManager").transform.GetComponent<SoundManager>();
-		dynamiteBodySprite.SpriteChanged+=new System.Action<tk2dBaseSprite>(spriteChange);
+		dynamiteBodySprite.SpriteChanged+=spriteChange;
 		BallonTop=GameObject.Find("__ballon_top");
 		// Only an object named exactly "22_dynamite_type_b" gathers the children of "rocks" and
 		// records their start poses.

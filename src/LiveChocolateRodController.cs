@@ -1,6 +1,5 @@
 using UnityEngine;
 using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 /// <summary>
 /// Swings the body forever between -135 and -45 degrees on z, starting after startWait seconds.
@@ -23,7 +22,7 @@ public class LiveChocolateRodController : MonoBehaviour
     public void startRotation()
     {
         // Each leg lasts speed seconds, so a larger value gives a slower swing.
-        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -135)).OnComplete(new TweenDelegate.TweenCallback(soladon)));
+        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -135)).OnComplete(soladon));
     }
 
 
@@ -32,17 +31,17 @@ public class LiveChocolateRodController : MonoBehaviour
     /// </summary>
     public void soladon()
     {
-        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -45)).OnComplete(new TweenDelegate.TweenCallback(sagadon))  );
+        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -45)).OnComplete(sagadon)  );
     }
 
     public void sagadon()
     {
-        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -135)).OnComplete(new TweenDelegate.TweenCallback(soladon)));
+        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -135)).OnComplete(soladon));
     }
 
     public void WakeUp()
     {
-        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -135)).OnComplete(new TweenDelegate.TweenCallback(soladon)));
+        HOTween.To(body.transform, speed, new TweenParms().Prop("rotation", new Vector3(0, 0, -135)).OnComplete(soladon));
     }
 
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 /// <summary>
 /// Moves the body back and forth between startPoint and endPoint forever, each leg lasting speed
@@ -24,19 +23,19 @@ public class liveSugarRodControllerB : MonoBehaviour
 
     public void yukari()
     {
-        HOTween.To(body.transform, speed, new TweenParms().Prop("position", endPoint.transform.position).OnComplete(new TweenDelegate.TweenCallback(asagi)));
+        HOTween.To(body.transform, speed, new TweenParms().Prop("position", endPoint.transform.position).OnComplete(asagi));
     }
 
 
     public void asagi()
     {
-        HOTween.To(body.transform, speed, new TweenParms().Prop("position", startPoint.transform.position).OnComplete(new TweenDelegate.TweenCallback(yukari)));
+        HOTween.To(body.transform, speed, new TweenParms().Prop("position", startPoint.transform.position).OnComplete(yukari));
     }
 
     public void WakeUp()
     {
         // The first leg completes into asagi, which brings the body back to startPoint.
-        HOTween.To(body.transform, speed, new TweenParms().Prop("position", endPoint.transform.position ).OnComplete(new TweenDelegate.TweenCallback(asagi)));
+        HOTween.To(body.transform, speed, new TweenParms().Prop("position", endPoint.transform.position ).OnComplete(asagi));
     }
 
 }
