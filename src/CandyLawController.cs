@@ -12,7 +12,7 @@ public class CandyLawController : MonoBehaviour
     public float sforce = 12f;
     public float candySize = 1f;
     public float[] randomForce = new float[] { 1f, 2f, 3f };
-    bool flag = true;
+    bool readyToShoot = true;
     private Transform ballonTop;
     private SoundManager soundManager;
     // Use this for initialization
@@ -33,17 +33,17 @@ public class CandyLawController : MonoBehaviour
     }
     void spriteChanged(tk2dBaseSprite spr)
     {
-        // flag skips every other "law_4" frame after a shot, so one shot fires per two passes
-        // through that frame.
+        // A shot clears readyToShoot and the next "law_4" frame only sets it again, so one shot
+        // fires per two passes through that frame.
         if (spr.GetSpriteIdByName("law_4") == spr.spriteId)
         {
-            if (flag)
+            if (readyToShoot)
             {
                 Spout();
             }
             else
             {
-                flag = true;
+                readyToShoot = true;
             }
 
         }
@@ -69,7 +69,7 @@ public class CandyLawController : MonoBehaviour
         }
 
         cand.transform.localScale = new Vector3(candySize, candySize, candySize);
-        flag = false;
+        readyToShoot = false;
     }
     // Update is called once per frame
     void Update()
