@@ -193,8 +193,7 @@ public class BallonTopController : MonoBehaviour {
         point.transform.position = direction;
         point.transform.name = "point";
         point.transform.gameObject.AddComponent("BallonRadarPointController");
-        Material eyeMaterial = Resources.Load("point_deactived", typeof (Material)) as Material; 
-        point.transform.renderer.material = eyeMaterial;
+        point.transform.renderer.material = Resources.Load("point_deactived", typeof (Material)) as Material;
         point.transform.GetComponent<BoxCollider>().isTrigger = true;
         point.transform.parent = par;
         point.transform.localScale = new Vector3(point.transform.localScale.x, point.transform.localScale.y*3 ,point.transform.localScale.z);
@@ -389,11 +388,11 @@ public class BallonTopController : MonoBehaviour {
     public void ObstacleMoveCalculate(Vector3 v1, Vector3 v2) {
         // Target is the midpoint of v1 and v2.
         Vector3 pos = (v2 - v1) * 0.5f + v1;
-        eyeEnemyPosition = new Vector3(pos.x, pos.y, pos.z);
+        eyeEnemyPosition = pos;
         eyeMoving = true;
     }
     public void ObstacleMoveCalculate(Vector3 v1) {
-        eyeEnemyPosition = new Vector3(v1.x, v1.y, v1.z);
+        eyeEnemyPosition = v1;
         eyeMoving = true;
     }
     void RadarCreate(float angle, Transform par,float distance){
@@ -409,8 +408,7 @@ public class BallonTopController : MonoBehaviour {
         point.transform.localScale = new Vector3(1, 1, 1);
         point.gameObject.AddComponent("BallonRadarPointController");
         point.GetComponent<BallonRadarPointController>().master  = par.transform.GetComponent<BallonRadarPointMasterController>();
-        Material eyeMaterial = Resources.Load("point_deactived", typeof(Material)) as Material;
-        point.renderer.material = eyeMaterial;
+        point.renderer.material = Resources.Load("point_deactived", typeof(Material)) as Material;
         point.transform.GetComponent<SphereCollider>().isTrigger = true;
         point.transform.parent = par;
         

@@ -31,7 +31,7 @@ public class BatController : MonoBehaviour {
 	};
 	// Use this for initialization
 	void Start () {
-		batBodySprite.SpriteChanged+=new System.Action<tk2dBaseSprite>(spriteChanged);
+		batBodySprite.SpriteChanged+=spriteChanged;
 		// Start pose is kept so ResetComponent can return the bat after a flight.
 		batStartPos=batBodySprite.transform.position;
 		batStartRot=batBodySprite.transform.localRotation;
@@ -92,7 +92,6 @@ public class BatController : MonoBehaviour {
 		else
 		{
 			pindex=ben+1;
-			float distance=Vector3.Distance(batBodySprite.transform.position,points[pindex].transform.position);
 			currentPointX=points[ben].localPosition.x;
 			nextPointX=points[pindex].localPosition.x;
 			// With either x at 0 or below, the clip is left unchanged.

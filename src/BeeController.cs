@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -36,7 +35,7 @@ public class BeeController : MonoBehaviour
 
     void Start()
     {
-		beeBodySprite.SpriteChanged += new Action<tk2dBaseSprite>(spriteChanged);
+		beeBodySprite.SpriteChanged += spriteChanged;
         beeStartPos = beeBodySprite.transform.position;
         beeStartRot = beeBodySprite.transform.localRotation;
         ballonTop = GameObject.Find("__ballon_top").transform;
@@ -96,7 +95,6 @@ public class BeeController : MonoBehaviour
         else
         {
             pindex = ben + 1;
-            float distance = Vector3.Distance(beeBodySprite.transform.position, points[pindex].position);
             currentPointX = points[ben].localPosition.x;
             nextPointX = points[pindex].localPosition.x;
             // The clip only changes when both waypoints have positive local X; otherwise the
@@ -116,7 +114,7 @@ public class BeeController : MonoBehaviour
             }
         }
     }
-    void RotateBatFace(EbeeRotation e)
+    void RotateBeeFace(EbeeRotation e)
     {
         if (EbeeRotation.left == e)
         {
@@ -141,7 +139,7 @@ public class BeeController : MonoBehaviour
             // Atan2 is given (dx, dy), so the angle is measured from the up axis; the sign flip
             // and ±90 offsets below turn it to face along the path.
             float AngleRad = Mathf.Atan2(points[pindex].position.x - beeBodySprite.transform.position.x, points[pindex].position.y - beeBodySprite.transform.position.y);
-            angle = (180 * AngleRad) / 3.14159265f * -1;
+            angle = (180 * AngleRad) / Mathf.PI * -1;
             if (beeBodyAnimation.CurrentClip.name == "bee_1_fly_right")
             {
                 beeBodySprite.transform.eulerAngles = new Vector3(0, 0, angle + 90);
@@ -162,7 +160,7 @@ public class BeeController : MonoBehaviour
     private float CalculateAngle(Transform t1, Transform t2)
     {
         float AngleRad = Mathf.Atan2(t1.position.x - t2.transform.position.x, t1.position.y - t2.transform.position.y);
-        float angle = (180 * AngleRad) / 3.14159265f * -1;
+        float angle = (180 * AngleRad) / Mathf.PI * -1;
         return angle;
     }
 

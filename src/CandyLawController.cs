@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -13,7 +12,7 @@ public class CandyLawController : MonoBehaviour
     public float sforce = 12f;
     public float candySize = 1f;
     public float[] randomForce = new float[] { 1f, 2f, 3f };
-    bool flag = true;
+    bool readyToShoot = true;
     private Transform ballonTop;
     private SoundManager soundManager;
     // Use this for initialization
@@ -25,7 +24,7 @@ public class CandyLawController : MonoBehaviour
             sforce = 18;
         }
         soundManager = GameObject.Find("SoundManager").transform.GetComponent<SoundManager>();
-        body.SpriteChanged += new Action<tk2dBaseSprite>(spriteChanged);
+        body.SpriteChanged += spriteChanged;
         // Shots spawn at z 1.1.
         spawnPoint.position = new Vector3(spawnPoint.position.x, spawnPoint.position.y, 1.1f);
 
@@ -34,17 +33,17 @@ public class CandyLawController : MonoBehaviour
     }
     void spriteChanged(tk2dBaseSprite spr)
     {
-        // flag skips every other "law_4" frame after a shot, so one shot fires per two passes
-        // through that frame.
+        // A shot clears readyToShoot and the next "law_4" frame only sets it again, so one shot
+        // fires per two passes through that frame.
         if (spr.GetSpriteIdByName("law_4") == spr.spriteId)
         {
-            if (flag)
+            if (readyToShoot)
             {
                 Spout();
             }
             else
             {
-                flag = true;
+                readyToShoot = true;
             }
 
         }
@@ -70,7 +69,7 @@ public class CandyLawController : MonoBehaviour
         }
 
         cand.transform.localScale = new Vector3(candySize, candySize, candySize);
-        flag = false;
+        readyToShoot = false;
     }
     // Update is called once per frame
     void Update()

@@ -24,7 +24,7 @@ public class DynamiteController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		soundManager=GameObject.Find("SoundManager").transform.GetComponent<SoundManager>();
-		dynamiteBodySprite.SpriteChanged+=new System.Action<tk2dBaseSprite>(spriteChange);
+		dynamiteBodySprite.SpriteChanged+=spriteChange;
 		BallonTop=GameObject.Find("__ballon_top");
 		// Only an object named exactly "22_dynamite_type_b" gathers the children of "rocks" and
 		// records their start poses.
@@ -68,15 +68,12 @@ public class DynamiteController : MonoBehaviour {
 		soundManager.EnableDynamiteSparksEffect();
 	}
 	void Explosion(){
-		 float a=5;
-		Vector3 triggerDirection = new Vector3();
-		Vector3 ballondirection=new Vector3(transform.position.x,transform.position.y,BallonTop.transform.position.z);
-		triggerDirection =  Vector3.Normalize(ballondirection- BallonTop.transform.position);
+		 float magnitude=5;
 		// Pointing from the balloon to the dynamite, the impulse length is 5*13=65 away from it,
 		// whatever the distance.
 		float t = Mathf.Atan2(transform.position.x - BallonTop.transform.position.x, transform.position.y - BallonTop.transform.position.y);
 		// The z of the vector is 0, so the push stays in the balloon's plane.
-		Vector3 v = new Vector3(Mathf.Sin(t) * a, Mathf.Cos(t) * a, 0);
+		Vector3 v = new Vector3(Mathf.Sin(t) * magnitude, Mathf.Cos(t) * magnitude, 0);
 		BallonTop.rigidbody.AddForce(-v*13f,ForceMode.Impulse);
 		// Stones only fall when withStones is set; until then they stay kinematic.
 		if(withStones){
