@@ -163,7 +163,7 @@ public class MeshToJelly : MonoBehaviour {
 		body.transform.localPosition = new Vector3(0,0,0);
 		// The last vertex becomes the centre, which means the mesh needs at least one vertex, and
 		// the final one has to sit in the middle.
-		centerObj = (GameObject)points[points.Count-1];
+		centerObj = points[points.Count-1];
 		centerObj.transform.name="centerNode";
 		centerObj.transform.rigidbody.mass=1;
 		// The centre goes on layer 25 and the rim points on 26 (set in joints).
@@ -226,7 +226,7 @@ public class MeshToJelly : MonoBehaviour {
 				// The last rim point closes the ring back to points[0].
 				if (i == points.Count-2)
 				{
-					front.connectedBody = (Rigidbody)points[0].rigidbody;
+					front.connectedBody = points[0].rigidbody;
 				} 
 			}
 	}

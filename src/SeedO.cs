@@ -31,7 +31,7 @@ public class SeedO : MonoBehaviour {
 	{
 		// The mesh is read once here; the vertex and triangle passes later rewrite this same
 		// instance.
-		m = ((Component)meshObject.transform).gameObject.GetComponent<MeshFilter>().mesh;
+		m = meshObject.transform.gameObject.GetComponent<MeshFilter>().mesh;
 
 		// Triangles are kept from the start, because updateMesh puts them back after m.Clear()
 		// removes them.

@@ -109,7 +109,7 @@ public class jellyMesh : MonoBehaviour {
 		Vector3 ucuncu_nokta = new Vector3(0.5f,0,Mathf.Sqrt(3f/4f));
 		Vector3 dorduncu_nokta = new Vector3(0.5f,Mathf.Sqrt(3f/4f),Mathf.Sqrt(3f/4f)/3f);
 		
-		int aci = (int)(360/sayi);
+		int aci = 360/sayi;
 		
 		List<int> tri_list = new List<int>();
 		
