@@ -7,8 +7,8 @@ public class cast : MonoBehaviour {
 	private string te;
 	private Vector3 ort;
 	public float ara = 1.7f;
-	bool ho= false;
-	Vector3 dd;
+	bool moving= false;
+	Vector3 clickPoint;
 	// Use this for initialization
 	void Start () {
 		
@@ -40,16 +40,16 @@ public class cast : MonoBehaviour {
 	void Update () {
 		// Only the first click counts. After it the object keeps moving right at ara units per
 		// second.
-		if(Input.GetMouseButtonDown(0) && !ho)
+		if(Input.GetMouseButtonDown(0) && !moving)
 		{
 			// The depth is the object's distance from the camera, so the clicked point lies on the
 			// object's own plane.
-			dd = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,transform.position.z - Camera.main.transform.position.z));
-			transform.position = dd;
-			ho = true;
+			clickPoint = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,transform.position.z - Camera.main.transform.position.z));
+			transform.position = clickPoint;
+			moving = true;
 		}
 		
-		if(ho)
+		if(moving)
 		{
 			print("dsa");
 			transform.Translate(Vector3.right * Time.deltaTime * ara);
