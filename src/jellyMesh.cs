@@ -85,8 +85,8 @@ public class jellyMesh : MonoBehaviour {
 			FormatJointPeripheralNodes(peripheralNodeJoint);
 
 			if(i>0){
-				SpringJoint nodeIterator = peripheralNodes[i-1].GetComponent<SpringJoint>();
-				nodeIterator.connectedBody = peripheralNodes[i].rigidbody;
+				SpringJoint prevJoint = peripheralNodes[i-1].GetComponent<SpringJoint>();
+				prevJoint.connectedBody = peripheralNodes[i].rigidbody;
 			}
 
 			// Closes the ring so the last node springs back to node 0.
