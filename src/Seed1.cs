@@ -172,7 +172,7 @@ public class Seed1 : MonoBehaviour
 	}
 	private void UpdatePeripheralFillNode()
 	{
-		int mapmode =0;
+		int nextIndex =0;
 
 		Vector3 tmp;
 		Quaternion rotation;
@@ -191,15 +191,15 @@ public class Seed1 : MonoBehaviour
 			// centre into the slot after its pair.
 			if (i == peripheralNodesCount - 1)
 			{
-				mapmode = 0;
+				nextIndex = 0;
 				vertices[2 + i*2] = center;
 			}
 			else
 			{
-				mapmode =i+1;
+				nextIndex =i+1;
 			}
 			
-			tmp = (peripheralNodes[mapmode].transform.position - peripheralNodes[i].transform.position);//map1-2
+			tmp = (peripheralNodes[nextIndex].transform.position - peripheralNodes[i].transform.position);//map1-2
 			
 			rotation = Quaternion.FromToRotation(Vector3.up, tmp);
 			 // Widens each edge by the first node's scale, turned to be perpendicular to the edge
