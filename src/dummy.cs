@@ -15,7 +15,7 @@ public class dummy : MonoBehaviour {
 	void cevir()
 	{
 		// Atan2 is given (dx, dy) instead of (dy, dx), and the result is negated. Together with
-		// the -90 below, this points the object's local +x toward point. For example, point
+		// the -90 below, this points the object's local -x toward point. For example, point
 		// straight above gives angle 0, which becomes -90.
 		float angle = Mathf.Atan2(point.transform.position.x - transform.position.x, point.transform.position.y - transform.position.y) * 180 / Mathf.PI * -1;
 		
